@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds its mode flag to the app view mode while the object lives and removes it on destroy.
+/// </summary>
+public class AppUiViewInit : MonoBehaviour
+{
+	//-----
+	// DATA BLOCK
+	//-----
+	public MageAppUIViewMode mode = MageAppUIViewMode.DummyView;
+
+	//-----
+	// FUNCTIONS BLOCK
+	//-----
+	void Start()
+	{
+		GlobalSingletonBehaviour<AppState>.instance.UIViewMode |= mode;
+	}
+
+	void OnDestroy()
+	{
+		AppState dummy = GlobalSingletonBehaviour<AppState>.instance;
+		// Clears only this flag, so other open views keep theirs.
+		dummy.UIViewMode &= ~mode;
+	}
+}

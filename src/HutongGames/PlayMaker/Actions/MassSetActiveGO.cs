@@ -1,0 +1,24 @@
+using HutongGames.PlayMaker;
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("Monster_GameObject")]
+	[Tooltip("Verification is anim plaing")]
+	public class MassSetActiveGO : FsmStateAction
+	{
+		public FsmGameObject[] gameObjects;
+		public FsmBool IsActive;
+		GameObject go;
+		public override void OnEnter()
+		{
+			// Null slots are skipped. Every set object gets the same active state.
+			foreach(FsmGameObject f in gameObjects)
+			{
+				if(f.Value!=null)
+				f.Value.SetActive(IsActive.Value);
+			}
+			Finish();
+		}
+	}
+}

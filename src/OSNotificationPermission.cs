@@ -1,0 +1,9 @@
+public enum OSNotificationPermission
+{
+	/// <summary>
+	/// Permission status for OS notifications.
+	/// </summary>
+	NotDetermined,
+	Denied,
+	Authorized
+}

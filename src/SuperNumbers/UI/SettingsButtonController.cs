@@ -1,0 +1,29 @@
+using SuperNumbers.Containers;
+using UnityEngine;
+
+namespace SuperNumbers.UI
+{
+    /// <summary>
+    /// Corner button that opens a new settings menu on every tap.
+    /// </summary>
+    public class SettingsButtonController : BaseButtonController
+    {
+        void Awake()
+        {
+            transform.localPosition = RecalculateTransform();
+        }
+
+        private void OnMouseDownMT()
+        {
+            OnClick();
+        }
+
+        public override void OnClick()
+        {
+            base.OnClick();
+            var settingsPref = ContainerSingletone.instance.settingsMenu;
+            // No guard against an existing menu, so repeated taps create several instances.
+            Instantiate(settingsPref);
+        }
+    }
+}
