@@ -1,8 +1,6 @@
-using MTK.Types;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using FullInspector;
@@ -10,7 +8,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using MTK.FileStorage;
 using Mage.Effects;
-using RTLTMPro;
 using MTK.Services.CrossPromotion;
 /// <summary>
 /// Класс с настройками приложения:

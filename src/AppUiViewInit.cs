@@ -15,13 +15,13 @@ public class AppUiViewInit : MonoBehaviour
 	//-----
 	void Start()
 	{
-		GlobalSingletonBehaviour<AppState>.instance.UIViewMode |= mode;
+		GlobalSingletonBehaviour<AppState>.instance.uiViewMode |= mode;
 	}
 
 	void OnDestroy()
 	{
 		AppState dummy = GlobalSingletonBehaviour<AppState>.instance;
 		// Clears only this flag, so other open views keep theirs.
-		dummy.UIViewMode &= ~mode;
+		dummy.uiViewMode &= ~mode;
 	}
 }

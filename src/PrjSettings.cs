@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FullInspector;
 using MTK.Services.CrossPromotion;
-using MTK.Services.DynamicLinks;
 using UnityEngine;
 
 // ReSharper disable once CheckNamespace

@@ -1,7 +1,5 @@
 using MageToolkit.Services.Ads;
-using TMPro;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 public class TestAds : MonoBehaviour

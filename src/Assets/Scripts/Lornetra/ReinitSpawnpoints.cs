@@ -146,7 +146,7 @@ namespace Assets.Scripts.Lornetra
                 Anim.PlayWithSound(character.transform.GetChild(0).gameObject, "PERS_0", 1f, false, WrapMode.Default, 1f);
             }
             else
-                Destroy(character);
+                UnityEngine.Object.Destroy(character);
         }
 
         /// <summary>

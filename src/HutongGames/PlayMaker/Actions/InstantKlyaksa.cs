@@ -1,5 +1,4 @@
 using HutongGames.PlayMaker;
-using SuperNumbers.Components;
 using SuperNumbers.Containers;
 using UnityEngine;
 

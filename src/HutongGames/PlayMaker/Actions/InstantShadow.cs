@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using SuperNumbers.Helper;
-using SuperNumbers.Helper.ExtensionMethods;
 
 namespace HutongGames.PlayMaker.Actions
 {

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns the object in the screen plane (about z) each frame so its x axis points at lookObject.
+/// </summary>
+public class Looker : MonoBehaviour
+{
+	public Transform lookObject;
+
+	void Update()
+	{
+		if (lookObject == null) return;
+		Vector3 d = lookObject.position - transform.position;
+		if (d.x == 0f && d.y == 0f) return;
+		transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg);
+	}
+}

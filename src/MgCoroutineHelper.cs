@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Coroutines that run a callback after a wait.
+/// </summary>
+public static class MgCoroutineHelper
+{
+    /// <summary>
+    /// Waits the given seconds, then calls back.
+    /// </summary>
+    public static IEnumerator WaitThenCallback(float seconds, Action callback)
+    {
+        yield return new WaitForSeconds(seconds);
+        callback();
+    }
+
+    /// <summary>
+    /// Waits the given number of frames, then calls back.
+    /// </summary>
+    public static IEnumerator WaitThenCallback(int frames, Action callback)
+    {
+        for (int i = 0; i < frames; i++)
+            yield return null;
+        callback();
+    }
+}

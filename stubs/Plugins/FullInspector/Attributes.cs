@@ -1,0 +1,134 @@
+// Stand-in for the FullInspector plug-in: the inspector attributes the settings classes carry.
+using System;
+
+namespace FullInspector
+{
+    /// <summary>Shows a member in the inspector.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class ShowInInspectorAttribute : Attribute
+    {
+    }
+
+    /// <summary>Keeps a member out of serialization.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class NotSerializedAttribute : Attribute
+    {
+    }
+
+    /// <summary>Sort key of a member in the inspector.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorOrderAttribute : Attribute
+    {
+        public readonly double Order;
+        public InspectorOrderAttribute(double order) { Order = order; }
+    }
+
+    /// <summary>A header above a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorHeaderAttribute : Attribute
+    {
+        public readonly string Header;
+        public InspectorHeaderAttribute(string header) { Header = header; }
+    }
+
+    /// <summary>A tab the member is shown in; a member may be in several.</summary>
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public sealed class InspectorCategoryAttribute : Attribute
+    {
+        public readonly string Category;
+        public InspectorCategoryAttribute(string category) { Category = category; }
+    }
+
+    /// <summary>Space in pixels above a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorMarginAttribute : Attribute
+    {
+        public readonly int Margin;
+        public InspectorMarginAttribute(int margin) { Margin = margin; }
+    }
+
+    /// <summary>A line above a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorDividerAttribute : Attribute
+    {
+    }
+
+    /// <summary>Hides the member's own label and shows only its content.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorHidePrimaryAttribute : Attribute
+    {
+    }
+
+    /// <summary>Indents a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorIndentAttribute : Attribute
+    {
+    }
+
+    /// <summary>Tooltip of a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorTooltipAttribute : Attribute
+    {
+        public readonly string Tooltip;
+        public InspectorTooltipAttribute(string tooltip) { Tooltip = tooltip; }
+    }
+
+    /// <summary>Label of a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorNameAttribute : Attribute
+    {
+        public readonly string DisplayName;
+        public InspectorNameAttribute(string displayName) { DisplayName = displayName; }
+    }
+
+    /// <summary>Shows a member only while the named bool member is true.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorShowIfAttribute : Attribute
+    {
+        public readonly string ConditionalMemberName;
+        public InspectorShowIfAttribute(string conditionalMemberName) { ConditionalMemberName = conditionalMemberName; }
+    }
+
+    /// <summary>Hides a member while the named bool member is true.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorHideIfAttribute : Attribute
+    {
+        public readonly string ConditionalMemberName;
+        public InspectorHideIfAttribute(string conditionalMemberName) { ConditionalMemberName = conditionalMemberName; }
+    }
+
+    /// <summary>A comment box above a member.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorCommentAttribute : Attribute
+    {
+        public readonly CommentType Type;
+        public readonly string Comment;
+        public InspectorCommentAttribute(CommentType type, string comment) { Type = type; Comment = comment; }
+    }
+
+    /// <summary>Shows a member read-only.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorDisabledAttribute : Attribute
+    {
+    }
+
+    /// <summary>Shows a member folded.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorCollapsedFoldoutAttribute : Attribute
+    {
+    }
+
+    /// <summary>A slider from Min to Max; Step is NaN for a free slider.</summary>
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class InspectorRangeAttribute : Attribute
+    {
+        public readonly float Min, Max, Step;
+        public InspectorRangeAttribute(float min, float max, float step) { Min = min; Max = max; Step = step; }
+    }
+
+    /// <summary>Shows a method as a button.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class InspectorButtonAttribute : Attribute
+    {
+    }
+}
