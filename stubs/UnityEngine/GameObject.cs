@@ -53,14 +53,14 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return transform;
-            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
             if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(componentType) != null)
             {
                 Debug.LogWarning($"Can't add {componentType.Name} to {name}: it disallows multiple components.");
                 return null;
             }
+            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
             var c = (Component)RuntimeHelpers.GetUninitializedObject(componentType);
             c.go = this;
             var ctor = componentType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);

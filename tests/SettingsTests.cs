@@ -1,0 +1,67 @@
+using System.IO;
+using MTK.Services.CrossPromotion;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 64: the settings assets loaded from Resources, what the classes derive from them, and the
+/// blank fallback.
+/// </summary>
+public class SettingsTests : HostTest
+{
+	[Fact]
+	public void AppSettings_LoadsAssetAndDerivesIdentity()
+	{
+		AppSettings.AppInformation info = AppSettings.instance.appInfo;
+		Assert.Equal(MageAppType.free, info.activeAppType);
+		Assert.Equal("com.example.kids.numbersfree", info.bundleIdentifier);
+		Assert.Equal("com.example.kids.numbers", info.fullVersionAppId);
+		Assert.Equal("com.example.kids.numbersfree", info.liteVersionAppId);
+		Assert.Equal("2.4.1", info.bundleVersion);
+		Assert.Equal(20401, info.assetBundleCode);
+		Assert.True(info.trackFullVersion);
+		Assert.Equal(2, AppSettings.instance.scene.mainIndex);
+		Assert.Equal(0, AppSettings.instance.scene.logoIndex);
+		Assert.True(AppSettings.instance.ui.supportedLang[MageAppUILang.ru]);
+		Assert.False(AppSettings.instance.ui.supportedLang[MageAppUILang.de]);
+		Assert.Equal("en", AppSettings.instance.ui.defaultLangStr);
+		Assert.Equal("UI/Sounds/SingleClick", AppSettings.instance.ui.uriClick);
+	}
+
+	[Fact]
+	public void AppSettings_BlankFallbackStillAnswers()
+	{
+		var blank = ScriptableObject.CreateInstance<AppSettings>();
+		Assert.Equal(MageAppType.paid, blank.appInfo.activeAppType);
+		Assert.Equal("1.0.0.0", blank.appInfo.bundleVersion);
+		Assert.Equal("dummypaid", blank.appInfo.fullVersionShortBundleId);
+		Assert.Equal(1, blank.scene.mainIndex);
+		Assert.Equal("en", blank.ui.defaultLangStr);
+	}
+
+	[Fact]
+	public void PrjSettings_GivesPlatformAssetNames()
+	{
+		Assert.Equal(MageAppStore.std, PrjSettings.instance.activePlatformSettings.appStore);
+		Assert.Equal(MageAppPlatform.unityeditor, PrjSettings.instance.activeRuntimePlatform);
+		Assert.Equal("AppSettings_unityeditor_std", PrjSettings.GetAssetNameToActivePlatform("AppSettings"));
+	}
+
+	[Fact]
+	public void PrjSettings_DebugButtonsDeleteCrossPromoFiles()
+	{
+		PrjSettings.PrjPlatformSettings settings = PrjSettings.instance.activePlatformSettings;
+		File.WriteAllText(AppsIdentifiersState.localUri, "{}");
+		File.WriteAllText(CrossPromoState.localUri, "{}");
+		Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "CrossBundles"));
+
+		settings.DeleteAppsIdentifiersState();
+		settings.DeleteCrossPromoState();
+		settings.DeleteCPBundles();
+		settings.DeleteCrossPromoState();
+
+		Assert.False(File.Exists(AppsIdentifiersState.localUri));
+		Assert.False(File.Exists(CrossPromoState.localUri));
+		Assert.False(Directory.Exists(Path.Combine(Application.persistentDataPath, "CrossBundles")));
+	}
+}
