@@ -41,7 +41,7 @@ public class ExitFormControllerUni : BaseParentalGateController
 
   /// <summary>
   /// Sets the DummyView flag and turns off all gesture recognizers while the form is open;
-  /// OnDestroy reverses both changes.
+  /// OnDestroy leaves DummyView set (no view open) and turns the recognizers back on.
   /// </summary>
   private void Awake()
   {
@@ -56,7 +56,7 @@ public class ExitFormControllerUni : BaseParentalGateController
   private void OnDestroy()
   {
     AppState s = AppState.instance;
-    s.uiViewMode &= ~MageAppUIViewMode.DummyView;
+    s.uiViewMode |= MageAppUIViewMode.DummyView;
     TouchKit.enabledGestureRecognizers(true);
   }
 }

@@ -26,6 +26,8 @@ public class UIViewRecognizer : MonoBehaviour
 			return;
 
         var viewName = string.Empty; 
+        foreach (AppUiViewInit view in FindObjectsOfType<AppUiViewInit>())
+            if ((_appState.uiViewMode & view.mode) == view.mode) viewName = view.name;
         
         // CheckParentalGateMode
         if ((_appState.uiViewMode & MageAppUIViewMode.ParentalGateView) == MageAppUIViewMode.ParentalGateView)

@@ -83,9 +83,13 @@ namespace HutongGames.PlayMaker
         FsmState GetState(string name) =>
             states.FirstOrDefault(s => s.Name == name) ?? throw new ArgumentException("No such state: " + name);
 
-        /// <summary>Enters the start state (PlayMakerFSM.Start).</summary>
+        bool started;
+
+        /// <summary>Enters the start state, once (PlayMakerFSM.Start, or the first event an active FSM gets before it).</summary>
         internal void Start()
         {
+            if (started) return;
+            started = true;
             if (states.Count > 0) Enter(states[0]);
         }
 
@@ -113,6 +117,7 @@ namespace HutongGames.PlayMaker
 
         public void Event(string eventName)
         {
+            if (eventName != null && !started && FsmComponent.isActiveAndEnabled) Start();
             if (eventName == null || ActiveState == null) return;
             if (!ActiveState.transitions.TryGetValue(eventName, out var target)) return;
             if (nesting >= MaxNestedTransitions)

@@ -166,14 +166,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         bool playing;
-        float startTime;
+        float startTime, oneShotEnd;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool isPlaying => playing && clip != null && (loop || (Time.time - startTime) * Mathf.Abs(pitch) < clip.length);
+        public bool isPlaying => playing && clip != null && (loop || (Time.time - startTime) * Mathf.Abs(pitch) < clip.length) || Time.time < oneShotEnd;
 
         public void Play()
         {
@@ -182,8 +182,14 @@ namespace UnityEngine
             startTime = Time.time;
             Host.PlayedClips.Add(clip);
         }
-        public void Stop() => playing = false;
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) Host.PlayedClips.Add(clip); }
+        public void Stop() { playing = false; oneShotEnd = 0; }
+        /// <summary>One-shots count in isPlaying until they end, and Stop cuts them, as in Unity.</summary>
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            if (clip == null) return;
+            Host.PlayedClips.Add(clip);
+            oneShotEnd = Mathf.Max(oneShotEnd, Time.time + clip.length / Mathf.Max(Mathf.Abs(pitch), 0.01f));
+        }
 
         /// <summary>Plays the clip from a temporary "One shot audio" object that is destroyed when the clip ends.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)

@@ -23,8 +23,7 @@ namespace MiniGame.HideAndSeek
         }
 
         /// <summary>
-        /// Orders the direct children by local x, largest first, so the first slot gets the third
-        /// largest x.
+        /// Orders the direct children by local x, largest first.
         /// </summary>
         public void Sort(GameObject parent)
         {
@@ -40,9 +39,9 @@ namespace MiniGame.HideAndSeek
             numbersList = sortedDescending.ToList();
 
             // Needs at least three children; with more, only the three largest x values are used.
-            storeFirstNumber.Value = numbersList[2];
+            storeFirstNumber.Value = numbersList[0];
             storeSecondNumber.Value = numbersList[1];
-            storeThirdNumber.Value = numbersList[0];
+            storeThirdNumber.Value = numbersList[2];
         }
     }
 }
