@@ -29,15 +29,11 @@ public static class ScenarioUtils
     }
 
     /// <summary>
-    /// Starts the clip from its beginning at the given speed on the object's Animation; the
+    /// Starts the clip from its beginning at the given speed, with the object's own sound; the
     /// returned AnimBasic tells whether it still plays.
     /// </summary>
     public static AnimBasic PlayWithSound(GameObject obj, string clip, float speed)
     {
-        AnimBasic anim = obj.GetComponent<AnimBasic>();
-        if (anim == null)
-            anim = obj.AddComponent<AnimBasic>();
-        anim.Play(clip, speed, true, WrapMode.Default);
-        return anim;
+        return Anim.PlayWithSound(obj, clip, speed, true, WrapMode.Default, 1f);
     }
 }
