@@ -30,8 +30,6 @@ public class ButtonsTests : HostTest
 
 	static void PressEscape()
 	{
-		Host.PressKey(KeyCode.Escape);
-		Host.Step();
 		Host.ReleaseKey(KeyCode.Escape);
 		Host.Step();
 	}

@@ -10,15 +10,13 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActionCategoryAttribute : Attribute
     {
-        public ActionCategoryAttribute(string category) { Category = category; }
-        public string Category { get; }
+        public ActionCategoryAttribute(string category) { }
     }
 
     /// <summary>Help text of an action or a field.</summary>
     public sealed class TooltipAttribute : Attribute
     {
-        public TooltipAttribute(string text) { Text = text; }
-        public string Text { get; }
+        public TooltipAttribute(string text) { }
     }
 
     /// <summary>The field must be set in the editor.</summary>
@@ -29,7 +27,6 @@ namespace HutongGames.PlayMaker
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class UIHintAttribute : Attribute
     {
-        public UIHintAttribute(UIHint hint) { Hint = hint; }
-        public UIHint Hint { get; }
+        public UIHintAttribute(UIHint hint) { }
     }
 }

@@ -26,29 +26,25 @@ namespace HutongGames.PlayMaker
     /// </summary>
     public class Fsm
     {
-        const int MaxNestedTransitions = 100;
         readonly List<FsmState> states = new List<FsmState>();
-        int transitionCount, nesting;
+        int transitionCount;
 
         public Fsm(PlayMakerFSM component) { FsmComponent = component; }
 
         public PlayMakerFSM FsmComponent { get; }
         public GameObject GameObject => FsmComponent.gameObject;
-        public GameObject Owner => GameObject;
         public FsmState ActiveState { get; private set; }
         public string ActiveStateName => ActiveState?.Name;
 
         /// <summary>The owner, unless the reference names another GameObject.</summary>
         public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
         {
-            if (ownerDefault == null) return null;
-            return ownerDefault.OwnerOption == OwnerDefaultOption.SpecifyGameObject ? ownerDefault.GameObject?.Value : GameObject;
+            return ownerDefault.OwnerOption == OwnerDefaultOption.SpecifyGameObject ? ownerDefault.GameObject.Value : GameObject;
         }
 
         public FsmState AddState(string name, FsmStateAction[] actions)
         {
-            if (states.Any(s => s.Name == name)) throw new ArgumentException("State already exists: " + name);
-            var state = new FsmState(name, actions ?? new FsmStateAction[0]);
+            var state = new FsmState(name, actions);
             foreach (var action in state.Actions)
             {
                 action.Fsm = this;
@@ -81,7 +77,7 @@ namespace HutongGames.PlayMaker
             GetState(fromState).transitions[eventName] = GetState(toState);
 
         FsmState GetState(string name) =>
-            states.FirstOrDefault(s => s.Name == name) ?? throw new ArgumentException("No such state: " + name);
+            states.First(s => s.Name == name);
 
         bool started;
 
@@ -120,20 +116,10 @@ namespace HutongGames.PlayMaker
             if (eventName != null && !started && FsmComponent.isActiveAndEnabled) Start();
             if (eventName == null || ActiveState == null) return;
             if (!ActiveState.transitions.TryGetValue(eventName, out var target)) return;
-            if (nesting >= MaxNestedTransitions)
-            {
-                Debug.LogError("Fsm: too many nested transitions, event ignored: " + eventName + " in " + ActiveState.Name);
-                return;
-            }
-            nesting++;
-            try
-            {
-                var old = ActiveState;
-                ActiveState = null;
-                foreach (var action in old.Actions) action.OnExit();
-                Enter(target);
-            }
-            finally { nesting--; }
+            var old = ActiveState;
+            ActiveState = null;
+            foreach (var action in old.Actions) action.OnExit();
+            Enter(target);
         }
 
         void Enter(FsmState state)

@@ -13,7 +13,6 @@ namespace HutongGames.PlayMaker
         public Fsm Fsm { get; internal set; }
         public string Name { get; set; }
         public bool Finished { get; internal set; }
-        public GameObject Owner => Fsm?.GameObject;
 
         /// <summary>Marks the action done; the state gets FINISHED once all its actions are.</summary>
         public void Finish() => Finished = true;

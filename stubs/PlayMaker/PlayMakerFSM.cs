@@ -10,11 +10,9 @@ using UnityEngine;
 public class PlayMakerFSM : MonoBehaviour
 {
     Fsm fsm;
-    FsmVariables variables;
 
     // A copy made by Instantiate holds the original's machine until it gets one of its own here.
     public Fsm Fsm => fsm != null && ReferenceEquals(fsm.FsmComponent, this) ? fsm : fsm = fsm?.CopyFor(this) ?? new Fsm(this);
-    public FsmVariables FsmVariables => variables ??= new FsmVariables();
     public string ActiveStateName => Fsm.ActiveStateName;
 
     /// <summary>Adds a state; the first one added is the start state.</summary>

@@ -5,15 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-    /// <summary>A clip: a name, a length in seconds and a wrap mode.</summary>
+    /// <summary>A clip: a name and a length in seconds.</summary>
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public WrapMode wrapMode { get; set; }
-        public float frameRate { get; set; } = 60f;
-        public bool legacy { get; set; } = true;
     }
 
     /// <summary>Playback state of one clip in an Animation.</summary>
@@ -23,10 +20,8 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
         public float length => clip != null ? clip.length : 0f;
         public float time { get; set; }
-        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
         public float speed { get; set; } = 1f;
         public bool enabled { get; set; }
-        public float weight { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
 
         internal AnimationState Copy() => (AnimationState)MemberwiseClone();
@@ -41,17 +36,14 @@ namespace UnityEngine
         /// <summary>The default clip, played by Play() and automatically when playAutomatically.</summary>
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
         public bool isPlaying => states.Any(s => s.enabled);
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
-        public int GetClipCount() => states.Count;
 
         public void AddClip(AnimationClip clip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
+            states.Add(new AnimationState { name = newName, clip = clip });
         }
-        public void RemoveClip(string clipName) => states.RemoveAll(s => s.name == clipName);
         public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public bool Play()
@@ -74,9 +66,7 @@ namespace UnityEngine
         }
 
         public void Stop() { touched = true; foreach (var s in states) { s.enabled = false; s.time = 0; } }
-        public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
         public bool IsPlaying(string name) => this[name]?.enabled == true;
-        public void Rewind() { foreach (var s in states) s.time = 0; }
 
         /// <summary>Clips carry no curves here, so there is no pose to apply; callable as in Unity.</summary>
         public void Sample() { }
@@ -92,7 +82,7 @@ namespace UnityEngine
                 s.time += dt * s.speed;
                 float len = s.length;
                 if (s.speed >= 0 ? s.time < len : s.time > 0) continue;
-                var mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
+                var mode = s.wrapMode;
                 if ((mode == WrapMode.Loop || mode == WrapMode.PingPong) && len > 0) s.time = Mathf.Repeat(s.time, len);
                 else if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, len);
                 else { s.enabled = false; s.time = 0; }

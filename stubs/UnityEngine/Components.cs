@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { SolidColor }
 
     /// <summary>An orthographic camera: the view is 2*orthographicSize high and aspect times that wide, centred on the camera.</summary>
     public class Camera : Behaviour
@@ -13,13 +13,11 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5f;
         public float aspect { get => aspectField ?? (float)Screen.width / Screen.height; set => aspectField = value; }
-        public void ResetAspect() => aspectField = null;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
+        public Color backgroundColor { get; set; }
+        public CameraClearFlags clearFlags { get; set; }
+        public float nearClipPlane { get; } = 0.3f;
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
 
@@ -43,9 +41,6 @@ namespace UnityEngine
             return new Vector3((v.x / (orthographicSize * aspect) + 1f) / 2f * pixelWidth, (v.y / orthographicSize + 1f) / 2f * pixelHeight, v.z);
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
-        public Vector3 ViewportToWorldPoint(Vector3 p) => ScreenToWorldPoint(new Vector3(p.x * pixelWidth, p.y * pixelHeight, p.z));
-
         /// <summary>A ray from the screen point on the near plane, along the camera's forward.</summary>
         public Ray ScreenPointToRay(Vector3 p) =>
             new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.forward);
@@ -55,16 +50,12 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-
-        /// <summary>World bounds of the collider's shape.</summary>
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             if (!enabled || !go.activeInHierarchy || !Intersect(ray, out float d) || d > maxDistance) return false;
-            hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = this };
+            hitInfo = new RaycastHit { distance = d, collider = this };
             return true;
         }
 
@@ -76,8 +67,6 @@ namespace UnityEngine
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
-
-        public override Bounds bounds => Physics.WorldBounds(transform, new Bounds(center, size));
 
         /// <summary>Slab test in local space; the ray parameter stays the world distance.</summary>
         internal override bool Intersect(Ray ray, out float distance)
@@ -103,27 +92,23 @@ namespace UnityEngine
     /// <summary>Raycasts against the enabled colliders of active scene objects.</summary>
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
+        const int DefaultRaycastLayers = ~(1 << 2);
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            var hits = RaycastAll(ray, maxDistance, layerMask);
+            var hits = RaycastAll(ray);
             hitInfo = hits.Length > 0 ? hits[0] : default;
             return hits.Length > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-            RaycastAll(ray, maxDistance, layerMask).Length > 0;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 
         /// <summary>All hits, nearest first.</summary>
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        static RaycastHit[] RaycastAll(Ray ray)
         {
             var hits = new List<RaycastHit>();
             foreach (var go in Host.objects.ToArray())
-                if ((layerMask & (1 << go.layer)) != 0)
+                if ((DefaultRaycastLayers & (1 << go.layer)) != 0)
                     foreach (var c in go.components.OfType<Collider>())
-                        if (c.Raycast(ray, out var hit, maxDistance)) hits.Add(hit);
+                        if (c.Raycast(ray, out var hit, Mathf.Infinity)) hits.Add(hit);
             return hits.OrderBy(h => h.distance).ToArray();
         }
 
@@ -141,13 +126,8 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public int value { get; set; }
 
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => System.Array.IndexOf(names, layerName) is int i && i >= 0 && layerName != "" ? i : -1;
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l));
     }
 
     /// <summary>A sound asset; `length` in seconds.</summary>
@@ -155,11 +135,7 @@ namespace UnityEngine
     {
         public float length { get; internal set; }
         public int samples { get; internal set; }
-        public int channels { get; internal set; } = 1;
         public int frequency { get; internal set; } = 44100;
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
     }
 
     /// <summary>Plays clips; playing lasts the clip's length (forever when looping). Plays are recorded in Host.PlayedClips.</summary>
@@ -172,7 +148,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying => playing && clip != null && (loop || (Time.time - startTime) * Mathf.Abs(pitch) < clip.length) || Time.time < oneShotEnd;
 
         public void Play()
@@ -184,7 +159,7 @@ namespace UnityEngine
         }
         public void Stop() { playing = false; oneShotEnd = 0; }
         /// <summary>One-shots count in isPlaying until they end, and Stop cuts them, as in Unity.</summary>
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip clip)
         {
             if (clip == null) return;
             Host.PlayedClips.Add(clip);
@@ -192,25 +167,22 @@ namespace UnityEngine
         }
 
         /// <summary>Plays the clip from a temporary "One shot audio" object that is destroyed when the clip ends.</summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f)
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
             if (clip == null) return;
             var go = new GameObject("One shot audio");
             go.transform.position = position;
             var src = go.AddComponent<AudioSource>();
             src.clip = clip;
-            src.volume = volume;
             src.Play();
             Object.Destroy(go, clip.length);
         }
     }
 
-    /// <summary>3D text; holds the text and colour.</summary>
+    /// <summary>3D text; holds the text.</summary>
     public class TextMesh : Component
     {
-        public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
+        public string text { get; set; }
     }
 
     /// <summary>Mecanim animator; only its enabled state matters here.</summary>
@@ -220,20 +192,11 @@ namespace UnityEngine
 namespace UnityEngine.Rendering
 {
     /// <summary>Groups renderers for sorting.</summary>
-    public class SortingGroup : Behaviour
-    {
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-    }
+    public class SortingGroup : Behaviour { }
 }
 
 namespace UnityEngine.UI
 {
-    /// <summary>UI text; holds the text and colour.</summary>
-    public class Text : MonoBehaviour
-    {
-        public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; } = 14;
-    }
+    /// <summary>UI text.</summary>
+    public class Text : MonoBehaviour { }
 }

@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     /// <summary>A scene object: a Transform plus components, active or not.</summary>
     public sealed class GameObject : Object
@@ -35,7 +35,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string tag) => this.tag == tag;
 
         /// <summary>Activating wakes the newly active objects (Awake once, OnEnable); deactivating sends OnDisable and stops their coroutines.</summary>
         public void SetActive(bool value)
@@ -52,15 +51,13 @@ namespace UnityEngine
         /// <summary>Adds the component (and the ones it requires); on an active scene object it gets Awake and OnEnable at once.</summary>
         public Component AddComponent(Type componentType)
         {
-            if (componentType == typeof(Transform)) return transform;
             if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(componentType) != null)
             {
                 Debug.LogWarning($"Can't add {componentType.Name} to {name}: it disallows multiple components.");
                 return null;
             }
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)RuntimeHelpers.GetUninitializedObject(componentType);
             c.go = this;
             var ctor = componentType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
@@ -79,23 +76,13 @@ namespace UnityEngine
         public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default; }
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => components.Where(type.IsInstanceOfType).ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => SelfAndDescendants(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
-            SelfAndDescendants(includeInactive).SelectMany(g => g.components.Where(type.IsInstanceOfType)).ToArray();
-        public T GetComponentInParent<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() => SelfAndDescendants(false).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+                if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
             return default;
-        }
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
-            return null;
         }
 
         internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
@@ -107,32 +94,13 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method on every MonoBehaviour of this object.</summary>
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool found = false;
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) found |= Messages.Send(c, methodName, value);
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError($"SendMessage {methodName} has no receiver!");
+            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) Messages.Send(c, methodName);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
-        /// <summary>An active scene object by name, or by path ("a/b", "/root/b").</summary>
-        public static GameObject Find(string name)
-        {
-            bool rooted = name.StartsWith("/");
-            var parts = name.Trim('/').Split('/');
-            foreach (var go in Host.objects.ToArray())
-            {
-                if (!go.activeInHierarchy) continue;
-                Transform t = go.transform;
-                int i = parts.Length - 1;
-                for (; i >= 0 && t != null && t.name == parts[i]; i--) t = t.parent;
-                if (i < 0 && (!rooted || t == null)) return go;
-            }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        /// <summary>An active scene object by name.</summary>
+        public static GameObject Find(string name) => Host.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
     }
 
     /// <summary>Something attached to a GameObject.</summary>
@@ -143,22 +111,12 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string tag) => go.tag == tag;
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public Component[] GetComponents(Type type) => go.GetComponents(type);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => go.GetComponentInChildren(type, includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => go.GetComponentsInChildren(type, includeInactive);
-        public T GetComponentInParent<T>(bool includeInactive = false) => go.GetComponentInParent<T>(includeInactive);
-        public Component GetComponentInParent(Type type, bool includeInactive = false) => go.GetComponentInParent(type, includeInactive);
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            go.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
+        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
+        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
         /// <summary>Called on a fresh copy made by Instantiate, after its fields were copied.</summary>
         internal virtual void AfterClone() { }
@@ -195,7 +153,6 @@ namespace UnityEngine
         /// <summary>Runs the routine to its first yield now; the host resumes it each frame after Update.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (routine == null) throw new ArgumentNullException(nameof(routine));
             if (!go.activeInHierarchy)
             {
                 Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
@@ -206,18 +163,10 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
-        public void StopCoroutine(Coroutine routine) => routine?.Stop();
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Host.coroutines.Where(c => c.routine == routine).ToArray()) c.Stop(); }
-        public void StopAllCoroutines() => Host.StopCoroutines(this);
 
         /// <summary>Calls the named method after `time` seconds, on a later frame.</summary>
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Host.invokes.Add(new Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate, frame = Time.frameCount });
-        public void CancelInvoke() => Host.invokes.RemoveAll(i => i.target == (object)this);
-        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Host.invokes.Any(i => i.target == (object)this && i.method == methodName);
-        public bool IsInvoking() => Host.invokes.Any(i => i.target == (object)this);
+        public void Invoke(string methodName, float time) =>
+            Host.invokes.Add(new Invocation { target = this, method = methodName, due = Time.time + time, frame = Time.frameCount });
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -226,48 +175,19 @@ namespace UnityEngine
     {
         internal MonoBehaviour target;
         internal string method;
-        internal float due, repeat;
+        internal float due;
         internal int frame;
     }
 
-    /// <summary>Base of what a coroutine may yield.</summary>
-    public class YieldInstruction { }
-
     /// <summary>Resumes the coroutine once this many seconds of game time have passed.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>Resumes at the end of the frame (here: on the next frame, like null).</summary>
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    /// <summary>A yield that waits while keepWaiting is true.</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     /// <summary>A running coroutine; yielding it waits until it ends.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -319,12 +239,9 @@ namespace UnityEngine
     }
 
     /// <summary>A scene load (or unload) in progress; done at the end of the frame it was asked in.</summary>
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete() { isDone = true; completed?.Invoke(this); }

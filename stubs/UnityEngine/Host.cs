@@ -10,7 +10,7 @@ namespace UnityEngine
     /// <summary>
     /// Plays Unity's part for tests and drivers: steps frames, feeds input, loads scenes (through the SceneLoaded hook), and resets everything.
     /// Frame: time advances; Start (once) then Update on enabled behaviours of active objects (those existing when the frame began);
-    /// due coroutines and Invoke calls; LateUpdate; animations; OnGUI; then pending Destroy, a pending scene load, and input edges clear.
+    /// due coroutines and Invoke calls; animations; OnGUI; then pending Destroy, a pending scene load, and input edges clear.
     /// </summary>
     public static class Host
     {
@@ -22,18 +22,13 @@ namespace UnityEngine
         static readonly List<(Object obj, double due)> pendingDestroy = new List<(Object, double)>();
         static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
         static int pendingScene = -1;
-        static LoadSceneMode pendingMode;
 
         /// <summary>Called with the index when a scene loads (after the old scene's objects are gone), so a driver builds it in code.</summary>
         public static Action<int> SceneLoaded;
-        /// <summary>Scene names in build order, for loads by name (empty unless a driver fills it).</summary>
-        public static string[] SceneNames = new string[0];
         /// <summary>Last scene index loaded, -1 before any.</summary>
         public static int LoadedScene { get; private set; } = -1;
         /// <summary>Application.Quit was called.</summary>
         public static bool QuitRequested { get; internal set; }
-        /// <summary>Last Application.OpenURL.</summary>
-        public static string LastOpenedUrl { get; internal set; }
         /// <summary>Clips played through AudioSource (Play, PlayOneShot, PlayClipAtPoint), in order.</summary>
         public static readonly List<AudioClip> PlayedClips = new List<AudioClip>();
         /// <summary>Analytics.CustomEvent calls, in order.</summary>
@@ -58,14 +53,12 @@ namespace UnityEngine
             Input.Reset();
             SetScreen(1024, 768);
             RemoteSettings.Reset();
-            QuitRequested = false; LastOpenedUrl = null;
+            QuitRequested = false;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Application.targetFrameRate = -1;
             Application.systemLanguage = SystemLanguage.English;
             LoadedScene = -1;
             Resources.cache.Clear();
             SceneLoaded = null;
-            SceneNames = new string[0];
             PlayedClips.Clear(); AnalyticsEvents.Clear(); GuiLabels.Clear(); Exceptions.Clear();
             if (Directory.Exists(Application.dataDir)) Directory.Delete(Application.dataDir, true);
         }
@@ -91,11 +84,10 @@ namespace UnityEngine
             foreach (var i in invokes.ToArray())
             {
                 if (i.target.destroyed) { invokes.Remove(i); continue; }
-                if (i.frame == Time.frameCount || Time.now + 1e-4 < i.due || !invokes.Contains(i)) continue;
-                if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
-                if (!Messages.Send(i.target, i.method)) Debug.LogError($"Trying to Invoke method: {i.target.GetType().Name}.{i.method} couldn't be called.");
+                if (i.frame == Time.frameCount || Time.now + 1e-4 < i.due) continue;
+                invokes.Remove(i);
+                Messages.Send(i.target, i.method);
             }
-            Send(frame, "LateUpdate");
             foreach (var a in frame.OfType<Animation>()) if (!a.destroyed && a.isActiveAndEnabled) a.Advance(deltaTime);
             GuiLabels.Clear();
             Send(frame, "OnGUI");
@@ -107,11 +99,11 @@ namespace UnityEngine
             foreach (var b in frame) if (!b.destroyed && b.started && b.isActiveAndEnabled) Messages.Send(b, message);
         }
 
-        /// <summary>Steps frames of deltaTime until `seconds` have passed.</summary>
-        public static void Run(float seconds, float deltaTime = 1f / 60f)
+        /// <summary>Steps frames of 1/60 s until `seconds` have passed.</summary>
+        public static void Run(float seconds)
         {
-            int n = (int)Math.Ceiling(seconds / deltaTime - 1e-4);
-            for (int i = 0; i < n; i++) Step(deltaTime);
+            int n = (int)Math.Ceiling(seconds / (1f / 60f) - 1e-4);
+            for (int i = 0; i < n; i++) Step();
         }
 
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
@@ -119,18 +111,16 @@ namespace UnityEngine
         /// <summary>Mouse 0 pressed: GetMouseButtonDown(0) during the next frame, GetMouseButton(0) and touch 0 until PointerUp.</summary>
         public static void PointerDown(Vector3 screenPos) { Input.pointer = screenPos; Input.held = true; Input.down = true; }
         public static void PointerMove(Vector3 screenPos) => Input.pointer = screenPos;
-        /// <summary>GetMouseButtonUp(0) (and touch 0 with phase Ended) during the next frame.</summary>
+        /// <summary>GetMouseButtonUp(0) (and touch 0) during the next frame.</summary>
         public static void PointerUp() { if (Input.held) { Input.held = false; Input.up = true; } }
         /// <summary>The touches Input reports (finger i at positions[i]); none = back to the pointer. mousePosition follows touch 0.</summary>
         public static void SetTouches(params Vector2[] positions)
         {
-            Input.explicitTouches = positions != null && positions.Length > 0 ? positions : null;
+            Input.explicitTouches = positions.Length > 0 ? positions : null;
             if (Input.explicitTouches != null) Input.pointer = positions[0];
         }
-        /// <summary>GetKeyDown(key) during the next frame, GetKey(key) until ReleaseKey.</summary>
-        public static void PressKey(KeyCode key) { Input.keys.Add(key); Input.keysDown.Add(key); }
         /// <summary>GetKeyUp(key) during the next frame.</summary>
-        public static void ReleaseKey(KeyCode key) { Input.keys.Remove(key); Input.keysUp.Add(key); }
+        public static void ReleaseKey(KeyCode key) => Input.keysUp.Add(key);
         public static void SetInternet(bool reachable) =>
             Application.internetReachability = reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         public static void SetSystemLanguage(SystemLanguage language) => Application.systemLanguage = language;
@@ -154,8 +144,7 @@ namespace UnityEngine
         {
             int index = pendingScene;
             pendingScene = -1;
-            if (pendingMode == LoadSceneMode.Single)
-                foreach (var go in objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(go);
+            foreach (var go in objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(go);
             Time.sinceLoad = 0;
             LoadedScene = index;
             var ops = pendingOps.ToArray();
@@ -164,10 +153,9 @@ namespace UnityEngine
             SceneLoaded?.Invoke(index);
         }
 
-        internal static AsyncOperation RequestScene(int index, LoadSceneMode mode)
+        internal static AsyncOperation RequestScene(int index)
         {
             pendingScene = index;
-            pendingMode = mode;
             var op = new AsyncOperation();
             pendingOps.Add(op);
             return op;
@@ -187,9 +175,6 @@ namespace UnityEngine
                     if (go.inScene && go.activeInHierarchy) Deactivate(go);
                     Teardown(go);
                     go.transform.parent?.children.Remove(go.transform);
-                    break;
-                case Transform _:
-                    Debug.LogError("Destroying the transform component is not allowed.");
                     break;
                 case Component c:
                     if (c is Behaviour b)
@@ -277,73 +262,41 @@ namespace UnityEngine
                 foreach (var c in go.components) if (type.IsInstanceOfType(c)) yield return c;
             }
         }
-
-        internal static int RootIndex(Transform t) => objects.Where(g => g.transform.parent == null).ToList().IndexOf(t.gameObject);
     }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
-        French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
-        Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese,
-        ChineseSimplified, ChineseTraditional, Unknown,
+        Chinese, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Turkish, Ukrainian,
+        ChineseSimplified, ChineseTraditional,
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, tvOS = 31,
-    }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     /// <summary>The running application, as the host sees it.</summary>
     public static class Application
     {
         internal static readonly string dataDir = Path.Combine(Path.GetTempPath(), "engine-standin-" + Environment.ProcessId);
 
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { get; set; }
         public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxEditor;
         /// <summary>The device language: English unless Host.SetSystemLanguage says otherwise.</summary>
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
-        public static bool isEditor => true;
         /// <summary>A folder of its own under the temp directory, created on demand.</summary>
         public static string persistentDataPath { get { Directory.CreateDirectory(dataDir); return dataDir; } }
         public static void Quit() => Host.QuitRequested = true;
-        public static void OpenURL(string url) => Host.LastOpenedUrl = url;
         public static void LoadLevel(int index) => SceneManager.LoadScene(index);
         public static AsyncOperation LoadLevelAsync(int index) => SceneManager.LoadSceneAsync(index);
-        public static int loadedLevel => Host.LoadedScene;
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
-    /// <summary>A loaded scene by build index.</summary>
-    public struct Scene
-    {
-        public int buildIndex { get; internal set; }
-        public string name => buildIndex >= 0 && buildIndex < Host.SceneNames.Length ? Host.SceneNames[buildIndex] : "";
-    }
+    public enum LoadSceneMode { Single }
 
     /// <summary>Scene loads happen at the end of the frame; Host.SceneLoaded builds the scene.</summary>
     public static class SceneManager
     {
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Host.RequestScene(sceneBuildIndex, mode);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Host.RequestScene(sceneBuildIndex, mode);
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(sceneName, mode);
-
-        /// <summary>By name: its index in Host.SceneNames; an unknown name is an error and loads nothing.</summary>
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            int index = Array.IndexOf(Host.SceneNames, sceneName);
-            if (index >= 0) return Host.RequestScene(index, mode);
-            Debug.LogError($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings.");
-            return null;
-        }
-        public static Scene GetActiveScene() => new Scene { buildIndex = Host.LoadedScene };
+        public static void LoadScene(int sceneBuildIndex) => Host.RequestScene(sceneBuildIndex);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Host.RequestScene(sceneBuildIndex);
     }
 }

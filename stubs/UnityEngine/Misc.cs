@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -11,14 +9,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         /// <summary>Also kept in Host.Exceptions (exceptions thrown by messages and coroutines end up here, as in Unity's console).</summary>
         public static void LogException(Exception exception)
         {
@@ -29,7 +21,7 @@ namespace UnityEngine
         public static void Break() => Console.WriteLine("Debug.Break");
     }
 
-    /// <summary>Key-value preferences, kept in memory; Save writes them to persistentDataPath.</summary>
+    /// <summary>Key-value preferences, kept in memory.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -41,9 +33,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() => File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(values));
     }
 
     /// <summary>Remote configuration: values come from Host.UpdateRemoteSettings, which raises Updated.</summary>
@@ -55,13 +45,8 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue, v => Convert.ToInt32(v, CultureInfo.InvariantCulture));
-        public static long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue, v => Convert.ToInt64(v, CultureInfo.InvariantCulture));
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue, v => Convert.ToSingle(v, CultureInfo.InvariantCulture));
-        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue, v => Convert.ToString(v, CultureInfo.InvariantCulture));
-        public static bool GetBool(string key, bool defaultValue = false) => Get(key, defaultValue, v => Convert.ToBoolean(v, CultureInfo.InvariantCulture));
-        public static int GetCount() => values.Count;
-        /// <summary>Raises Updated with the values held.</summary>
-        public static void ForceUpdate() => Updated?.Invoke();
+        public static string GetString(string key) => Get(key, "", v => Convert.ToString(v, CultureInfo.InvariantCulture));
+        public static bool GetBool(string key) => Get(key, false, v => Convert.ToBoolean(v, CultureInfo.InvariantCulture));
 
         static T Get<T>(string key, T defaultValue, Func<object, T> convert)
         {
@@ -81,16 +66,13 @@ namespace UnityEngine
     /// <summary>Immediate-mode GUI: labels are recorded in Host.GuiLabels.</summary>
     public static class GUI
     {
-        public static void Label(Rect position, string text) => Host.GuiLabels.Add(text);
         public static void Label(Rect position, string text, GUIStyle style) => Host.GuiLabels.Add(text);
-        public static void Label(Rect position, GUIContent content) => Host.GuiLabels.Add(content?.text);
-        public static void Label(Rect position, GUIContent content, GUIStyle style) => Host.GuiLabels.Add(content?.text);
     }
 
     public class GUIStyle
     {
         public int fontSize { get; set; }
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
     }
 
     public class GUIStyleState
@@ -98,13 +80,7 @@ namespace UnityEngine
         public Color textColor { get; set; }
     }
 
-    public class GUIContent
-    {
-        public GUIContent() { }
-        public GUIContent(string text) { this.text = text; }
-        public string text { get; set; } = "";
-        public string tooltip { get; set; } = "";
-    }
+    public class GUIContent { }
 
     /// <summary>A bundle of downloaded assets (none are downloaded here).</summary>
     public sealed class AssetBundle : Object { }
@@ -112,7 +88,6 @@ namespace UnityEngine
     public sealed class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -124,25 +99,15 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-    }
-
-    /// <summary>AddComponent adds the required (non-abstract) components first.</summary>
+    /// <summary>AddComponent adds the required components first.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -151,12 +116,11 @@ namespace UnityEngine
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
 
     /// <summary>Analytics events are recorded in Host.AnalyticsEvents.</summary>
     public static class Analytics
     {
-        public static AnalyticsResult CustomEvent(string customEventName) => CustomEvent(customEventName, null);
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             Host.AnalyticsEvents.Add((customEventName, eventData));

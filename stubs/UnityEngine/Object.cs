@@ -15,7 +15,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
 
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
@@ -27,8 +26,8 @@ namespace UnityEngine
 
         /// <summary>Destroyed at the end of the frame (or once t seconds have passed).</summary>
         public static void Destroy(Object obj, float t = 0f) => Host.ScheduleDestroy(obj, t);
-        public static void DestroyObject(Object obj, float t = 0f) => Host.ScheduleDestroy(obj, t);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => Host.DestroyNow(obj);
+        public static void DestroyObject(Object obj) => Host.ScheduleDestroy(obj, 0f);
+        public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
 
         /// <summary>Keeps the root of the target's hierarchy across scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
@@ -37,26 +36,12 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, false, default, default);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, true, default, default);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) =>
-            Cloner.Clone(original, parent, false, !instantiateInWorldSpace, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, null, true, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) =>
-            Cloner.Clone(original, parent, true, false, position, rotation);
+        public static Object Instantiate(Object original) => Cloner.Clone(original, false, default, default);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation, parent);
 
         /// <summary>Objects of the type on active (or all) scene objects: GameObjects and components, in creation order.</summary>
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive = false) => Host.SceneObjectsOfType(type, includeInactive).ToArray();
         public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object => Host.SceneObjectsOfType(typeof(T), includeInactive).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => Host.SceneObjectsOfType(type).FirstOrDefault();
         public static T FindObjectOfType<T>() where T : Object => (T)Host.SceneObjectsOfType(typeof(T)).FirstOrDefault();
     }
 
@@ -82,28 +67,25 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> cache = new();
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static MethodInfo Find(Type type, string name)
+        static MethodInfo Find(Type type, string name)
         {
             if (cache.TryGetValue((type, name), out var m)) return m;
             for (var t = type; m == null && t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
-                m = t.GetMethods(Flags).Where(x => x.Name == name && x.GetParameters().Length <= 1)
-                    .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+                m = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
             return cache[(type, name)] = m;
         }
 
-        /// <summary>Calls the message if the object has it; exceptions are logged, as Unity does. True if found.</summary>
-        internal static bool Send(object target, string name, object arg = null)
+        /// <summary>Calls the message if the object has it; exceptions are logged, as Unity does.</summary>
+        internal static void Send(object target, string name)
         {
             var m = Find(target.GetType(), name);
-            if (m == null) return false;
-            var ps = m.GetParameters();
+            if (m == null) return;
             try
             {
-                object r = m.Invoke(target, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
+                object r = m.Invoke(target, null);
                 if (r is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
-            return true;
         }
     }
 
@@ -131,9 +113,8 @@ namespace UnityEngine
             && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IEnumerable).IsAssignableFrom(t) && t.GetConstructor(Flags & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null;
 
         /// <summary>Null serialized strings become "", arrays and lists empty, [Serializable] classes new instances (recursively).</summary>
-        internal static void FillDefaults(object o, int depth = 0)
+        internal static void FillDefaults(object o)
         {
-            if (depth > 7) return;
             foreach (var f in Fields(o.GetType()))
             {
                 var ft = f.FieldType;
@@ -146,7 +127,7 @@ namespace UnityEngine
                     else if (IsCustomClass(ft)) v = Activator.CreateInstance(ft, true);
                     if (v != null) f.SetValue(o, v);
                 }
-                if (v != null && IsCustomClass(v.GetType())) FillDefaults(v, depth + 1);
+                if (v != null && IsCustomClass(v.GetType())) FillDefaults(v);
             }
         }
     }
@@ -156,7 +137,7 @@ namespace UnityEngine
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Clone(Object original, Transform parent, bool hasPose, bool keepLocal, Vector3 pos, Quaternion rot)
+        internal static Object Clone(Object original, bool hasPose, Vector3 pos, Quaternion rot)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -175,12 +156,7 @@ namespace UnityEngine
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
             root.name = srcGo.name + "(Clone)";
             Transform t = root.transform, st = srcGo.transform;
-            if (keepLocal) { t.SetParent(parent, false); }
-            else
-            {
-                t.localPosition = st.position; t.localRotation = st.rotation; t.localScale = st.lossyScale;
-                t.SetParent(parent, true);
-            }
+            t.localPosition = st.position; t.localRotation = st.rotation; t.localScale = st.lossyScale;
             if (hasPose) { t.position = pos; t.rotation = rot; }
             Host.Register(root);
             return (Object)map[original];

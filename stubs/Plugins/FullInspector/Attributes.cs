@@ -19,32 +19,28 @@ namespace FullInspector
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorOrderAttribute : Attribute
     {
-        public readonly double Order;
-        public InspectorOrderAttribute(double order) { Order = order; }
+        public InspectorOrderAttribute(double order) { }
     }
 
     /// <summary>A header above a member.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorHeaderAttribute : Attribute
     {
-        public readonly string Header;
-        public InspectorHeaderAttribute(string header) { Header = header; }
+        public InspectorHeaderAttribute(string header) { }
     }
 
     /// <summary>A tab the member is shown in; a member may be in several.</summary>
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public sealed class InspectorCategoryAttribute : Attribute
     {
-        public readonly string Category;
-        public InspectorCategoryAttribute(string category) { Category = category; }
+        public InspectorCategoryAttribute(string category) { }
     }
 
     /// <summary>Space in pixels above a member.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorMarginAttribute : Attribute
     {
-        public readonly int Margin;
-        public InspectorMarginAttribute(int margin) { Margin = margin; }
+        public InspectorMarginAttribute(int margin) { }
     }
 
     /// <summary>A line above a member.</summary>
@@ -69,41 +65,35 @@ namespace FullInspector
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorTooltipAttribute : Attribute
     {
-        public readonly string Tooltip;
-        public InspectorTooltipAttribute(string tooltip) { Tooltip = tooltip; }
+        public InspectorTooltipAttribute(string tooltip) { }
     }
 
     /// <summary>Label of a member.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorNameAttribute : Attribute
     {
-        public readonly string DisplayName;
-        public InspectorNameAttribute(string displayName) { DisplayName = displayName; }
+        public InspectorNameAttribute(string displayName) { }
     }
 
     /// <summary>Shows a member only while the named bool member is true.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorShowIfAttribute : Attribute
     {
-        public readonly string ConditionalMemberName;
-        public InspectorShowIfAttribute(string conditionalMemberName) { ConditionalMemberName = conditionalMemberName; }
+        public InspectorShowIfAttribute(string conditionalMemberName) { }
     }
 
     /// <summary>Hides a member while the named bool member is true.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorHideIfAttribute : Attribute
     {
-        public readonly string ConditionalMemberName;
-        public InspectorHideIfAttribute(string conditionalMemberName) { ConditionalMemberName = conditionalMemberName; }
+        public InspectorHideIfAttribute(string conditionalMemberName) { }
     }
 
     /// <summary>A comment box above a member.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorCommentAttribute : Attribute
     {
-        public readonly CommentType Type;
-        public readonly string Comment;
-        public InspectorCommentAttribute(CommentType type, string comment) { Type = type; Comment = comment; }
+        public InspectorCommentAttribute(CommentType type, string comment) { }
     }
 
     /// <summary>Shows a member read-only.</summary>
@@ -122,8 +112,7 @@ namespace FullInspector
     [AttributeUsage(AttributeTargets.All)]
     public sealed class InspectorRangeAttribute : Attribute
     {
-        public readonly float Min, Max, Step;
-        public InspectorRangeAttribute(float min, float max, float step) { Min = min; Max = max; Step = step; }
+        public InspectorRangeAttribute(float min, float max, float step) { }
     }
 
     /// <summary>Shows a method as a button.</summary>
