@@ -20,14 +20,6 @@ public class ButtonsTests : HostTest
 		_ = InputMT.Instance;
 	}
 
-	void Tap(GameObject target)
-	{
-		Host.PointerDown(camera.WorldToScreenPoint(target.transform.position));
-		Host.Step();
-		Host.PointerUp();
-		Host.Step();
-	}
-
 	static void PressEscape()
 	{
 		Host.ReleaseKey(KeyCode.Escape);

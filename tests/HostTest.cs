@@ -42,6 +42,22 @@ public abstract class HostTest : IDisposable
 		return fsm;
 	}
 
+	/// <summary>
+	/// A press and release at the screen point, one frame each.
+	/// </summary>
+	protected static void Tap(Vector3 screen)
+	{
+		Host.PointerDown(screen);
+		Host.Step();
+		Host.PointerUp();
+		Host.Step();
+	}
+
+	protected void Tap(GameObject target)
+	{
+		Tap(camera.WorldToScreenPoint(target.transform.position));
+	}
+
 	protected static FsmOwnerDefault Target(GameObject go)
 	{
 		return new FsmOwnerDefault { OwnerOption = OwnerDefaultOption.SpecifyGameObject, GameObject = go };

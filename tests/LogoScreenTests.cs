@@ -24,25 +24,17 @@ public class LogoScreenTests : HostTest
 		return logo;
 	}
 
-	void Tap()
-	{
-		Host.PointerDown(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
-		Host.Step();
-		Host.PointerUp();
-		Host.Step();
-	}
-
 	[Fact]
 	public void LogoTap_TapAfterFirstSecondLoadsNextSceneOnce()
 	{
-		BuildLogo();
+		GameObject logo = BuildLogo();
 		Host.Step();
-		Tap();
+		Tap(logo);
 		Host.Run(1f);
 		Assert.Equal(-1, loaded);
 
-		Tap();
-		Tap();
+		Tap(logo);
+		Tap(logo);
 		Host.Run(1f);
 		Assert.Equal(1, loaded);
 		Assert.Equal(1, loads);

@@ -25,16 +25,6 @@ public class ViewsTests : HostTest
 		base.Dispose();
 	}
 
-	static void Tap(Vector3 screen)
-	{
-		Host.PointerDown(screen);
-		Host.Step();
-		Host.PointerUp();
-		Host.Step();
-	}
-
-	void Tap(GameObject target) => Tap(camera.WorldToScreenPoint(target.transform.position));
-
 	static (ExitFormControllerUni form, GameObject close, GameObject exit) ExitForm()
 	{
 		var form = new GameObject("ExitView").AddComponent<ExitFormControllerUni>();
