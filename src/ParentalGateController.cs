@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The parental gate view: asks the sum of two numbers with three answer choices (shown in its
-/// TextMesh). The parent answers through Answer(int) or dismisses it through Close(). A right
-/// answer runs the success callback, a wrong one the reject callback, a dismissal the close
-/// callback; each closes the gate. The ParentalGateView flag is set while it lives.
+/// The parental gate view: asks the sum of two numbers (shown in its TextMesh) with three answer
+/// choices. The parent answers by tapping a choice child (Answer(int)) or dismisses it by tapping
+/// the close child (Close()). A right answer runs the success callback, a wrong one the reject
+/// callback, a dismissal the close callback; each closes the gate. The ParentalGateView flag is set while it lives.
 /// </summary>
 public class ParentalGateController : BaseParentalGateController
 {
@@ -43,7 +43,24 @@ public class ParentalGateController : BaseParentalGateController
         int above = right + UnityEngine.Random.Range(1, 4);
         int slot = UnityEngine.Random.Range(0, 3);
         choices = slot == 0 ? new[] { right, below, above } : slot == 1 ? new[] { below, right, above } : new[] { below, above, right };
-        gameObject.AddComponent<TextMesh>().text = question + "\n" + string.Join("   ", choices);
+        gameObject.AddComponent<TextMesh>().text = question;
+        // The choices in a row under the question, the close child above on the right; all in
+        // front of the view below.
+        for (int i = 0; i < choices.Length; i++)
+        {
+            ParentalGateButton button = AddButton("Choice" + i, new Vector3(i - 1, -1, -1));
+            button.choice = choices[i];
+            button.gameObject.AddComponent<TextMesh>().text = choices[i].ToString();
+        }
+        AddButton("Close", new Vector3(1.5f, 1, -1)).isClose = true;
+    }
+
+    private ParentalGateButton AddButton(string name, Vector3 localPosition)
+    {
+        var go = new GameObject(name, typeof(BoxCollider));
+        go.transform.SetParent(transform, false);
+        go.transform.localPosition = localPosition;
+        return go.AddComponent<ParentalGateButton>();
     }
 
     public void Answer(int value)

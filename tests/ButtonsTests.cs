@@ -188,24 +188,32 @@ public class ButtonsTests : HostTest
 		return rate;
 	}
 
+	/// <summary>The open gate's close child, or its choice child that is right or wrong.</summary>
+	static GameObject GateChild(bool close, bool right = false)
+	{
+		var gate = Object.FindObjectOfType<ParentalGateController>();
+		return gate.GetComponentsInChildren<ParentalGateButton>()
+			.First(b => b.isClose == close && (close || (b.choice == gate.first + gate.second) == right)).gameObject;
+	}
+
 	[Fact]
 	public void RateButton_OpensReviewOnlyAfterParentalGate()
 	{
 		PlayerPrefs.SetInt("TypeOfRateAppMenu", 3);
 		var rate = RateView(true);
 		Tap(rate.gameObject);
-		var gate = Object.FindObjectOfType<ParentalGateController>();
-		gate.Answer(gate.first + gate.second + 1);
+		Tap(GateChild(false));
 		Host.Step();
+		Assert.Null(Object.FindObjectOfType<ParentalGateController>());
 		Tap(rate.gameObject);
-		AppState.instance.parentalGateSvc.CloseUIView();
+		Tap(GateChild(true));
 		Host.Step();
+		Assert.Null(Object.FindObjectOfType<ParentalGateController>());
 		Assert.Null(ReviewRequestProxy.LastRequest);
 		Assert.False(rate.UIView == null);
 
 		Tap(rate.gameObject);
-		gate = Object.FindObjectOfType<ParentalGateController>();
-		gate.Answer(gate.first + gate.second);
+		Tap(GateChild(false, true));
 		Host.Step();
 		Assert.Equal("review", ReviewRequestProxy.LastRequest);
 		Assert.True(rate.UIView == null);
