@@ -115,8 +115,8 @@ public class GameFlowTests : HostTest
 	public void Monsters_AudioNumClick_UsesCurrentLanguage()
 	{
 		Host.SetSystemLanguage(SystemLanguage.Russian);
-		RunAction(new GameObject("R2_Number"), new Monsters_AudioNumClick());
-		Assert.Empty(Host.PlayedClips);
+		RunAction(new GameObject("R4_Number"), new Monsters_AudioNumClick());
+		Assert.Same(Resources.Load("Sounds/_NumberSounds/ru/NUMBER_4"), Host.PlayedClips.Single());
 	}
 
 	[Fact]
