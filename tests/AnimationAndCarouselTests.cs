@@ -45,15 +45,29 @@ public class AnimationAndCarouselTests : HostTest
 		if (pool)
 			carousel.AddComponent<LoadCharactersAsync>();
 		points = Enumerable.Range(0, 6).Select(i => new GameObject("Point" + i)).ToArray();
-		strip = new GameObject("Strip", typeof(HScrollProxyWidget));
+		strip = new GameObject("Strip", typeof(HScrollProxyWidget), typeof(MonstersScrollController));
 		strip.GetComponent<HScrollProxyWidget>().settings.itemWidth = 100;
 	}
 
-	void PlaceCarousel()
+	void PlaceCarousel(int neededNum = 3)
 	{
 		BuildCarousel();
 		Host.Run(1.1f);
-		RunAction(new GameObject("Menu"), new SpawnpointInitialization { spawnPoints = points, neededNum = 3 });
+		RunAction(new GameObject("Menu"), new SpawnpointInitialization { spawnPoints = points, neededNum = neededNum });
+	}
+
+	/// <summary>A press at world x from, a move to world x to over ten frames and a release; then the strip settles.</summary>
+	void Drag(float from, float to)
+	{
+		Host.PointerDown(camera.WorldToScreenPoint(new Vector3(from, 0, 0)));
+		Host.Step();
+		for (int i = 1; i <= 10; i++)
+		{
+			Host.PointerMove(camera.WorldToScreenPoint(new Vector3(from + (to - from) * i / 10, 0, 0)));
+			Host.Step();
+		}
+		Host.PointerUp();
+		Host.Run(1f);
 	}
 
 	string[] Names() => points.Select(p => string.Join("+", p.transform.Cast<Transform>().Select(t => t.name))).ToArray();
@@ -113,32 +127,51 @@ public class AnimationAndCarouselTests : HostTest
 	}
 
 	[Fact]
-	public void ReinitSpawnpoints_SamplesByScrollAndShiftsCharacters()
+	public void MainMenuStrip_DragShiftsCharactersAndStopsOnTheMiddleItem()
 	{
-		PlaceCarousel();
+		PlaceCarousel(2);
+		Assert.Equal(new[] { "10", "1", "2", "3", "1_Icon_Pool", "4" }, Names());
+		points[3].transform.GetChild(0).Find("3_NUM").gameObject.SetActive(false);
 		var animObject = new GameObject("Scroll");
 		Animation anim = AddAnimation(animObject, "Scroll", 2f);
 		var fsm = RunAction(animObject, new ReinitSpawnpoints { animName = "Scroll", GOWithBobruyskScript = strip, spawnPoints = points, Length = 100 },
 			"Lornetra/OnLangChange");
+		var buttons = RunAction(new GameObject("Buttons"), new ButtonsAnimController
+		{
+			flags = new FsmGameObject[0], centerCharacterControl = points[2], Bobr = strip,
+			inEvent = FsmEvent.GetFsmEvent("in"), outEvent = FsmEvent.GetFsmEvent("out"),
+		}, "in", "out");
 
-		strip.transform.position = new Vector3(-130, 0, 0);
-		Host.Step();
-		Assert.Equal(new[] { "2", "3", "1_Icon_Pool", "4", "5", "6" }, Names());
-		Assert.Equal(0.6f, anim["Scroll"].time, 4);
-		GameObject one = CarouselLogic.instance.charactersObjectPool[0];
-		Assert.False(one.activeSelf);
-		Assert.Same(CarouselLogic.instance.numberPoolObjContainer.transform, one.transform.parent);
-
-		strip.transform.position = new Vector3(-50, 0, 0);
-		Host.Step();
+		Drag(0, -140);
+		Assert.Equal(-100f, strip.transform.position.x);
 		Assert.Equal(new[] { "1", "2", "3", "1_Icon_Pool", "4", "5" }, Names());
-		Assert.Equal(1f, anim["Scroll"].time, 4);
+		Assert.Equal(2f, anim["Scroll"].time, 4);
+		Assert.Equal("in", buttons.ActiveStateName);
+		GameObject ten = CarouselLogic.instance.charactersObjectPool[9];
+		Assert.False(ten.activeSelf);
+		Assert.Same(CarouselLogic.instance.numberPoolObjContainer.transform, ten.transform.parent);
+
+		Drag(0, 140);
+		Assert.Equal(0f, strip.transform.position.x);
+		Assert.Equal(new[] { "10", "1", "2", "3", "1_Icon_Pool", "4" }, Names());
+		Assert.Equal(0f, anim["Scroll"].time, 4);
 
 		CrossManager.instance.SetNumberOfPromosForLanguage(MageAppUILang.en, 1);
 		Messenger.Broadcast(SendLangChangedEvent.langChangedMsg);
 		Assert.Equal("Lornetra/OnLangChange", fsm.ActiveStateName);
 		Assert.Equal(1, CrossManager.instance.CountIconsForCurrentLanguage());
 		Assert.False(Messenger.eventTable.ContainsKey(SendLangChangedEvent.langChangedMsg));
+	}
+
+	[Fact]
+	public void MainMenuStrip_PressOverIgnoredBoundsDoesNotScroll()
+	{
+		BuildCarousel();
+		var screen = new GameObject("Screen", typeof(BoxCollider));
+		screen.transform.position = new Vector3(3, 0, 0);
+		strip.GetComponent<MonstersScrollController>().tkIgnoreBounds[2] = screen;
+		Drag(3, -140);
+		Assert.Equal(Vector3.zero, strip.transform.position);
 	}
 
 	[Fact]
