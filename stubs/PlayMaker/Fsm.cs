@@ -12,7 +12,11 @@ namespace HutongGames.PlayMaker
     {
         internal readonly Dictionary<string, FsmState> transitions = new Dictionary<string, FsmState>();
 
-        internal FsmState(string name, FsmStateAction[] actions) { Name = name; Actions = actions; }
+        internal FsmState(string name, FsmStateAction[] actions)
+        {
+            Name = name;
+            Actions = actions;
+        }
 
         public string Name { get; }
         public FsmStateAction[] Actions { get; }

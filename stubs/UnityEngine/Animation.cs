@@ -60,12 +60,24 @@ namespace UnityEngine
             touched = true;
             var s = this[animation];
             if (s == null) return false;
-            foreach (var o in states) if (o != s) { o.enabled = false; o.time = 0; }
+            foreach (var o in states) if (o != s)
+            {
+                o.enabled = false;
+                o.time = 0;
+            }
             s.enabled = true;
             return true;
         }
 
-        public void Stop() { touched = true; foreach (var s in states) { s.enabled = false; s.time = 0; } }
+        public void Stop()
+        {
+            touched = true;
+            foreach (var s in states)
+            {
+                s.enabled = false;
+                s.time = 0;
+            }
+        }
         public bool IsPlaying(string name) => this[name]?.enabled == true;
 
         /// <summary>Clips carry no curves here, so there is no pose to apply; callable as in Unity.</summary>
@@ -85,7 +97,11 @@ namespace UnityEngine
                 var mode = s.wrapMode;
                 if ((mode == WrapMode.Loop || mode == WrapMode.PingPong) && len > 0) s.time = Mathf.Repeat(s.time, len);
                 else if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, len);
-                else { s.enabled = false; s.time = 0; }
+                else
+                {
+                    s.enabled = false;
+                    s.time = 0;
+                }
             }
         }
 

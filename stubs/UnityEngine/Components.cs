@@ -59,7 +59,11 @@ namespace UnityEngine
             return true;
         }
 
-        internal virtual bool Intersect(Ray ray, out float distance) { distance = 0; return false; }
+        internal virtual bool Intersect(Ray ray, out float distance)
+        {
+            distance = 0;
+            return false;
+        }
     }
 
     /// <summary>A box of `size` around `center`, in the object's local space.</summary>
@@ -78,7 +82,11 @@ namespace UnityEngine
             for (int i = 0; i < 3; i++)
             {
                 float e = Mathf.Abs(size[i]) / 2f;
-                if (Mathf.Abs(d[i]) < 1e-9f) { if (o[i] < -e || o[i] > e) return false; continue; }
+                if (Mathf.Abs(d[i]) < 1e-9f)
+                {
+                    if (o[i] < -e || o[i] > e) return false;
+                    continue;
+                }
                 float t1 = (-e - o[i]) / d[i], t2 = (e - o[i]) / d[i];
                 tmin = Mathf.Max(tmin, Mathf.Min(t1, t2));
                 tmax = Mathf.Min(tmax, Mathf.Max(t1, t2));
@@ -157,7 +165,11 @@ namespace UnityEngine
             startTime = Time.time;
             Host.PlayedClips.Add(clip);
         }
-        public void Stop() { playing = false; oneShotEnd = 0; }
+        public void Stop()
+        {
+            playing = false;
+            oneShotEnd = 0;
+        }
         /// <summary>One-shots count in isPlaying until they end, and Stop cuts them, as in Unity.</summary>
         public void PlayOneShot(AudioClip clip)
         {

@@ -43,7 +43,8 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             activeSelfField = value;
             if (!inScene || destroyed || was == activeInHierarchy) return;
-            if (value) Host.Activate(this); else Host.Deactivate(this);
+            if (value) Host.Activate(this);
+            else Host.Deactivate(this);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -73,7 +74,11 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default; }
+        public T GetComponent<T>()
+        {
+            foreach (var c in components) if (c is T t) return t;
+            return default;
+        }
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -81,7 +86,11 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+                if (t.gameObject.activeInHierarchy)
+                {
+                    var c = t.gameObject.GetComponent<T>();
+                    if (c != null) return c;
+                }
             return default;
         }
 
@@ -136,7 +145,8 @@ namespace UnityEngine
                 if (enabledField == value) return;
                 enabledField = value;
                 if (go == null || !go.inScene || destroyed || !awoken || !go.activeInHierarchy) return;
-                if (value) Host.Enable(this); else Host.Disable(this);
+                if (value) Host.Enable(this);
+                else Host.Disable(this);
             }
         }
         public bool isActiveAndEnabled => enabledField && go != null && go.activeInHierarchy;
@@ -203,33 +213,54 @@ namespace UnityEngine
         /// <summary>Runs the routine to its next yield and records what it waits for.</summary>
         internal void Advance()
         {
-            waitFor = null; waitOp = null; resumeAt = 0;
+            waitFor = null;
+            waitOp = null;
+            resumeAt = 0;
             while (!done)
             {
                 bool more;
                 try { more = routine.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); more = false; }
-                if (!more || done) { Finish(); return; }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    more = false;
+                }
+                if (!more || done)
+                {
+                    Finish();
+                    return;
+                }
                 frame = Time.frameCount;
                 switch (routine.Current)
                 {
-                    case WaitForSeconds w: resumeAt = Time.time + w.seconds; return;
+                    case WaitForSeconds w:
+                        resumeAt = Time.time + w.seconds;
+                        return;
                     case IEnumerator e:
                         var child = owner.StartCoroutine(e);
                         if (child == null || child.done) continue;
-                        waitFor = child; child.parent = this; return;
+                        waitFor = child;
+                        child.parent = this;
+                        return;
                     case Coroutine c:
                         if (c.done) continue;
-                        waitFor = c; c.parent ??= this; return;
+                        waitFor = c;
+                        c.parent ??= this;
+                        return;
                     case AsyncOperation op:
                         if (op.isDone) continue;
-                        waitOp = op; return;
+                        waitOp = op;
+                        return;
                     default: return;
                 }
             }
         }
 
-        internal void Stop() { done = true; Host.coroutines.Remove(this); }
+        internal void Stop()
+        {
+            done = true;
+            Host.coroutines.Remove(this);
+        }
 
         void Finish()
         {
@@ -244,6 +275,10 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public event Action<AsyncOperation> completed;
 
-        internal void Complete() { isDone = true; completed?.Invoke(this); }
+        internal void Complete()
+        {
+            isDone = true;
+            completed?.Invoke(this);
+        }
     }
 }

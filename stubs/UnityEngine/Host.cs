@@ -46,10 +46,17 @@ namespace UnityEngine
                 go.destroyed = true;
                 foreach (var c in go.components) c.destroyed = true;
             }
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); pendingOps.Clear();
+            objects.Clear();
+            behaviours.Clear();
+            coroutines.Clear();
+            invokes.Clear();
+            pendingDestroy.Clear();
+            pendingOps.Clear();
             pendingScene = -1;
             PlayerPrefs.DeleteAll();
-            Time.now = Time.sinceLoad = 0; Time.frameCount = 0; Time.deltaTime = 0;
+            Time.now = Time.sinceLoad = 0;
+            Time.frameCount = 0;
+            Time.deltaTime = 0;
             Input.Reset();
             SetScreen(1024, 768);
             RemoteSettings.Reset();
@@ -59,7 +66,10 @@ namespace UnityEngine
             LoadedScene = -1;
             Resources.cache.Clear();
             SceneLoaded = null;
-            PlayedClips.Clear(); AnalyticsEvents.Clear(); GuiLabels.Clear(); Exceptions.Clear();
+            PlayedClips.Clear();
+            AnalyticsEvents.Clear();
+            GuiLabels.Clear();
+            Exceptions.Clear();
             if (Directory.Exists(Application.dataDir)) Directory.Delete(Application.dataDir, true);
         }
 
@@ -67,7 +77,8 @@ namespace UnityEngine
         public static void Step(float deltaTime = 1f / 60f)
         {
             Time.deltaTime = deltaTime;
-            Time.now += deltaTime; Time.sinceLoad += deltaTime;
+            Time.now += deltaTime;
+            Time.sinceLoad += deltaTime;
             Time.frameCount++;
             var frame = behaviours.ToArray();
             foreach (var b in frame)
@@ -83,7 +94,11 @@ namespace UnityEngine
                 else if (c.Ready) c.Advance();
             foreach (var i in invokes.ToArray())
             {
-                if (i.target.destroyed) { invokes.Remove(i); continue; }
+                if (i.target.destroyed)
+                {
+                    invokes.Remove(i);
+                    continue;
+                }
                 if (i.frame == Time.frameCount || Time.now + 1e-4 < i.due) continue;
                 invokes.Remove(i);
                 Messages.Send(i.target, i.method);
@@ -106,13 +121,29 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Step();
         }
 
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
+        public static void SetScreen(int width, int height)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
 
         /// <summary>Mouse 0 pressed: GetMouseButtonDown(0) during the next frame, GetMouseButton(0) and touch 0 until PointerUp.</summary>
-        public static void PointerDown(Vector3 screenPos) { Input.pointer = screenPos; Input.held = true; Input.down = true; }
+        public static void PointerDown(Vector3 screenPos)
+        {
+            Input.pointer = screenPos;
+            Input.held = true;
+            Input.down = true;
+        }
         public static void PointerMove(Vector3 screenPos) => Input.pointer = screenPos;
         /// <summary>GetMouseButtonUp(0) (and touch 0) during the next frame.</summary>
-        public static void PointerUp() { if (Input.held) { Input.held = false; Input.up = true; } }
+        public static void PointerUp()
+        {
+            if (Input.held)
+            {
+                Input.held = false;
+                Input.up = true;
+            }
+        }
         /// <summary>The touches Input reports (finger i at positions[i]); none = back to the pointer. mousePosition follows touch 0.</summary>
         public static void SetTouches(params Vector2[] positions)
         {
@@ -196,7 +227,11 @@ namespace UnityEngine
         {
             foreach (var c in go.components.ToArray()) if (c is Behaviour b && b.awoken) Messages.Send(b, "OnDestroy");
             foreach (var child in go.transform.children.ToArray()) Teardown(child.gameObject);
-            foreach (var c in go.components) { c.destroyed = true; if (c is Behaviour b) Forget(b); }
+            foreach (var c in go.components)
+            {
+                c.destroyed = true;
+                if (c is Behaviour b) Forget(b);
+            }
             go.destroyed = true;
             objects.Remove(go);
         }
@@ -204,7 +239,11 @@ namespace UnityEngine
         static void Forget(Behaviour b)
         {
             behaviours.Remove(b);
-            if (b is MonoBehaviour m) { StopCoroutines(m); invokes.RemoveAll(i => i.target == (object)m); }
+            if (b is MonoBehaviour m)
+            {
+                StopCoroutines(m);
+                invokes.RemoveAll(i => i.target == (object)m);
+            }
         }
 
         internal static void StopCoroutines(MonoBehaviour m)
@@ -235,12 +274,25 @@ namespace UnityEngine
 
         internal static void Awaken(Behaviour b)
         {
-            if (!b.awoken) { b.awoken = true; Messages.Send(b, "Awake"); }
+            if (!b.awoken)
+            {
+                b.awoken = true;
+                Messages.Send(b, "Awake");
+            }
             if (b.enabled && !b.onEnabled && !b.destroyed && b.gameObject.activeInHierarchy) Enable(b);
         }
 
-        internal static void Enable(Behaviour b) { b.onEnabled = true; b.OnEngineEnable(); Messages.Send(b, "OnEnable"); }
-        internal static void Disable(Behaviour b) { b.onEnabled = false; Messages.Send(b, "OnDisable"); }
+        internal static void Enable(Behaviour b)
+        {
+            b.onEnabled = true;
+            b.OnEngineEnable();
+            Messages.Send(b, "OnEnable");
+        }
+        internal static void Disable(Behaviour b)
+        {
+            b.onEnabled = false;
+            Messages.Send(b, "OnDisable");
+        }
 
         /// <summary>The object became inactive: OnDisable on it and its children; their coroutines stop.</summary>
         internal static void Deactivate(GameObject go)
@@ -282,7 +334,14 @@ namespace UnityEngine
         /// <summary>The device language: English unless Host.SetSystemLanguage says otherwise.</summary>
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
         /// <summary>A folder of its own under the temp directory, created on demand.</summary>
-        public static string persistentDataPath { get { Directory.CreateDirectory(dataDir); return dataDir; } }
+        public static string persistentDataPath
+        {
+            get
+            {
+                Directory.CreateDirectory(dataDir);
+                return dataDir;
+            }
+        }
         public static void Quit() => Host.QuitRequested = true;
         public static void LoadLevel(int index) => SceneManager.LoadScene(index);
         public static AsyncOperation LoadLevelAsync(int index) => SceneManager.LoadSceneAsync(index);

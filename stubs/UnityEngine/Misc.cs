@@ -51,7 +51,8 @@ namespace UnityEngine
         static T Get<T>(string key, T defaultValue, Func<object, T> convert)
         {
             if (!values.TryGetValue(key, out var v)) return defaultValue;
-            try { return convert(v); } catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return defaultValue; }
+            try { return convert(v); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { return defaultValue; }
         }
 
         internal static void Store(IDictionary<string, object> newValues)
@@ -60,7 +61,11 @@ namespace UnityEngine
             Updated?.Invoke();
         }
 
-        internal static void Reset() { values.Clear(); Updated = null; }
+        internal static void Reset()
+        {
+            values.Clear();
+            Updated = null;
+        }
     }
 
     /// <summary>Immediate-mode GUI: labels are recorded in Host.GuiLabels.</summary>

@@ -58,7 +58,11 @@ namespace UnityEngine
             return so;
         }
 
-        internal void Wake() { Messages.Send(this, "Awake"); Messages.Send(this, "OnEnable"); }
+        internal void Wake()
+        {
+            Messages.Send(this, "Awake");
+            Messages.Send(this, "OnEnable");
+        }
     }
 
     /// <summary>Finds and calls messages (Awake, Update, SendMessage targets...) by name on any access level, base classes included.</summary>
@@ -156,8 +160,14 @@ namespace UnityEngine
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
             root.name = srcGo.name + "(Clone)";
             Transform t = root.transform, st = srcGo.transform;
-            t.localPosition = st.position; t.localRotation = st.rotation; t.localScale = st.lossyScale;
-            if (hasPose) { t.position = pos; t.rotation = rot; }
+            t.localPosition = st.position;
+            t.localRotation = st.rotation;
+            t.localScale = st.lossyScale;
+            if (hasPose)
+            {
+                t.position = pos;
+                t.rotation = rot;
+            }
             Host.Register(root);
             return (Object)map[original];
         }
@@ -168,7 +178,9 @@ namespace UnityEngine
             go.activeSelfField = src.activeSelf;
             map[src] = go;
             var st = src.transform;
-            go.transform.localPosition = st.localPosition; go.transform.localRotation = st.localRotation; go.transform.localScale = st.localScale;
+            go.transform.localPosition = st.localPosition;
+            go.transform.localRotation = st.localRotation;
+            go.transform.localScale = st.localScale;
             map[st] = go.transform;
             foreach (var c in src.components)
             {

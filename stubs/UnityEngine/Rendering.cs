@@ -20,7 +20,11 @@ namespace UnityEngine
                 }
                 return materialField;
             }
-            set { materialField = value; ownsMaterial = false; }
+            set
+            {
+                materialField = value;
+                ownsMaterial = false;
+            }
         }
 
         /// <summary>World bounds: the MeshFilter's mesh if there is one, else the local shape (a unit quad).</summary>
@@ -120,6 +124,10 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
     }
 }

@@ -149,7 +149,8 @@ namespace UnityEngine
             if (types.TryGetValue(name, out var t)) return t;
             var all = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a =>
             {
-                try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); }
+                try { return a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); }
             }).ToList();
             return types[name] = all.FirstOrDefault(x => x.Name == name);
         }

@@ -53,13 +53,15 @@ namespace UnityEngine
             parent?.children.Add(this);
             if (worldPositionStays)
             {
-                position = pos; rotation = rot;
+                position = pos;
+                rotation = rot;
                 Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
             if (go != null && go.inScene && !go.destroyed && wasActive != go.activeInHierarchy)
             {
-                if (wasActive) Host.Deactivate(go); else Host.Activate(go);
+                if (wasActive) Host.Deactivate(go);
+                else Host.Activate(go);
             }
         }
 
@@ -95,7 +97,11 @@ namespace UnityEngine
             foreach (var part in n.Split('/'))
             {
                 Transform next = null;
-                foreach (var c in t.children) if (c.name == part) { next = c; break; }
+                foreach (var c in t.children) if (c.name == part)
+                {
+                    next = c;
+                    break;
+                }
                 if ((t = next) == null) return null;
             }
             return t;
