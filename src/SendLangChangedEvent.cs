@@ -1,7 +1,15 @@
+using HutongGames.PlayMaker;
+
 /// <summary>
-/// The Messenger event sent when the UI language changes.
+/// Sends the Messenger event of a UI language change (langChangedMsg) on enter, and finishes.
 /// </summary>
-public static class SendLangChangedEvent
+public class SendLangChangedEvent : FsmStateAction
 {
     public const string langChangedMsg = "mg_langChanged";
+
+    public override void OnEnter()
+    {
+        Messenger.Broadcast(langChangedMsg);
+        Finish();
+    }
 }

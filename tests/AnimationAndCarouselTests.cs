@@ -157,7 +157,7 @@ public class AnimationAndCarouselTests : HostTest
 		Assert.Equal(0f, anim["Scroll"].time, 4);
 
 		CrossManager.instance.SetNumberOfPromosForLanguage(MageAppUILang.en, 1);
-		Messenger.Broadcast(SendLangChangedEvent.langChangedMsg);
+		RunAction(new GameObject("Language"), new SendLangChangedEvent());
 		Assert.Equal("Lornetra/OnLangChange", fsm.ActiveStateName);
 		Assert.Equal(1, CrossManager.instance.CountIconsForCurrentLanguage());
 		Assert.False(Messenger.eventTable.ContainsKey(SendLangChangedEvent.langChangedMsg));

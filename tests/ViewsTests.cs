@@ -172,6 +172,20 @@ public class ViewsTests : HostTest
 	}
 
 	[Fact]
+	public void FVTSwitchAppController_ResumeWithoutFullVersionClosesAndRestartsFromSceneZero()
+	{
+		var button = ShowSwitchOverlay();
+		SysUtilsProxy.InstalledAppForTest = null;
+		Host.Pause(true);
+		Host.Run(0.1f);
+		Assert.False(button == null);
+		Host.Pause(false);
+		Host.Run(0.1f);
+		Assert.Equal(0, loaded);
+		Assert.True(button == null);
+	}
+
+	[Fact]
 	public void FVTSwitchAppController_ShortAppIdRemovesController()
 	{
 		FieldInfo cached = typeof(AppSettings).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);

@@ -155,6 +155,12 @@ namespace UnityEngine
         public static void SetInternet(bool reachable) =>
             Application.internetReachability = reachable ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         public static void SetSystemLanguage(SystemLanguage language) => Application.systemLanguage = language;
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause(paused) on every live behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var b in behaviours.ToArray())
+                if (!b.destroyed && b.awoken) Messages.Send(b, "OnApplicationPause", paused);
+        }
         /// <summary>Stores the values, then raises RemoteSettings.Updated.</summary>
         public static void UpdateRemoteSettings(IDictionary<string, object> values) => RemoteSettings.Store(values);
 

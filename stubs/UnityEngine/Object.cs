@@ -68,25 +68,25 @@ namespace UnityEngine
     /// <summary>Finds and calls messages (Awake, Update, SendMessage targets...) by name on any access level, base classes included.</summary>
     internal static class Messages
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new();
+        static readonly Dictionary<(Type, string, int), MethodInfo> cache = new();
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        static MethodInfo Find(Type type, string name)
+        static MethodInfo Find(Type type, string name, int arguments)
         {
-            if (cache.TryGetValue((type, name), out var m)) return m;
+            if (cache.TryGetValue((type, name, arguments), out var m)) return m;
             for (var t = type; m == null && t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
-                m = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
-            return cache[(type, name)] = m;
+                m = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == arguments);
+            return cache[(type, name, arguments)] = m;
         }
 
-        /// <summary>Calls the message if the object has it; exceptions are logged, as Unity does.</summary>
-        internal static void Send(object target, string name)
+        /// <summary>Calls the message (taking the given arguments) if the object has it; exceptions are logged, as Unity does.</summary>
+        internal static void Send(object target, string name, params object[] arguments)
         {
-            var m = Find(target.GetType(), name);
+            var m = Find(target.GetType(), name, arguments.Length);
             if (m == null) return;
             try
             {
-                object r = m.Invoke(target, null);
+                object r = m.Invoke(target, arguments.Length == 0 ? null : arguments);
                 if (r is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
