@@ -57,9 +57,6 @@ public static class Messenger
     {
         Delegate current;
         eventTable.TryGetValue(eventType, out current);
-        if (current != null && current.GetType() != handler.GetType())
-            throw new InvalidOperationException("Messenger: event \"" + eventType + "\" has listeners of type " +
-                current.GetType().Name + ", not " + handler.GetType().Name);
         eventTable[eventType] = Delegate.Combine(current, handler);
     }
 
@@ -81,12 +78,7 @@ public static class Messenger
     private static D Listeners<D>(string eventType) where D : Delegate
     {
         Delegate current;
-        if (!eventTable.TryGetValue(eventType, out current))
-            return null;
-        D callback = current as D;
-        if (callback == null)
-            throw new InvalidOperationException("Messenger: event \"" + eventType + "\" has listeners of type " +
-                current.GetType().Name + ", not " + typeof(D).Name);
-        return callback;
+        eventTable.TryGetValue(eventType, out current);
+        return current as D;
     }
 }

@@ -38,15 +38,7 @@ public static class MgCommonUtils
     /// </summary>
     public static string GetAppStoreUriWithoutRef(string appId)
     {
-        MageAppStore store = MageAppStore.std;
-        try
-        {
-            store = PrjSettings.instance.activePlatformSettings.appStore;
-        }
-        catch (Exception)
-        {
-            // Without platform settings the standard store link is used.
-        }
+        MageAppStore store = PrjSettings.instance.activePlatformSettings.appStore;
         switch (store)
         {
             case MageAppStore.apple:

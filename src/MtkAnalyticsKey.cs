@@ -14,18 +14,11 @@ public class MtkAnalyticsKey
     }
 
     /// <summary>
-    /// Adds the active store of the project settings (none when they hold no platform settings).
+    /// Adds the active store of the project settings.
     /// </summary>
     public MtkAnalyticsKey SetStore()
     {
-        try
-        {
-            store = PrjSettings.instance.activePlatformSettings.appStore.ConvertToString();
-        }
-        catch (System.Exception)
-        {
-            store = null;
-        }
+        store = PrjSettings.instance.activePlatformSettings.appStore.ConvertToString();
         return this;
     }
 }

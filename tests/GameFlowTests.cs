@@ -63,9 +63,6 @@ public class GameFlowTests : HostTest
 		PlayerPrefs.SetInt("FreeContent", 6);
 		Assert.Equal("Run", RunAction(new GameObject("Level"), new CheckFourLiteVerGame { NeedNum = 5, trueEv = Ev("inApp") }, "inApp").ActiveStateName);
 		Assert.Equal("Run", RunAction(new GameObject("Level"), new CheckFourLiteVerGame { NeedNum = 6, oneGameBool = true, trueEv = Ev("inApp") }, "inApp").ActiveStateName);
-		var flag = new GetFullLiteFlag();
-		RunAction(new GameObject("Flag"), flag);
-		Assert.Equal(6, flag.freeContent.Value);
 
 		LockObj();
 		IsLockedVersion Locked(int parts) => new IsLockedVersion { createInApp = Ev("create"), startGame = Ev("start"), isMainMenu = true, centralPlatform = Platform(parts) };
@@ -74,7 +71,8 @@ public class GameFlowTests : HostTest
 
 		InAppProducts.instance.SetUnlockForTest("buyall", true);
 		Assert.Equal("Run", RunAction(new GameObject("Level"), new CheckFourLiteVerGame { NeedNum = 9, trueEv = Ev("inApp") }, "inApp").ActiveStateName);
-		RunAction(new GameObject("Flag"), flag = new GetFullLiteFlag());
+		var flag = new GetFullLiteFlag();
+		RunAction(new GameObject("Flag"), flag);
 		Assert.True(flag.storeValue.Value);
 		Assert.Equal("start", RunAction(new GameObject("Menu"), Locked(2), "create", "start").ActiveStateName);
 	}

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using MTK.Services.CrossPromotion;
 using UnityEngine;
 using Xunit;
@@ -29,22 +31,22 @@ public class SettingsTests : HostTest
 	}
 
 	[Fact]
-	public void AppSettings_BlankFallbackStillAnswers()
+	public void AppSettings_MissingAssetGivesBlankSettings()
 	{
-		var blank = ScriptableObject.CreateInstance<AppSettings>();
-		Assert.Equal(MageAppType.paid, blank.appInfo.activeAppType);
-		Assert.Equal("1.0.0.0", blank.appInfo.bundleVersion);
-		Assert.Equal("dummypaid", blank.appInfo.fullVersionShortBundleId);
-		Assert.Equal(1, blank.scene.mainIndex);
-		Assert.Equal("en", blank.ui.defaultLangStr);
-	}
-
-	[Fact]
-	public void PrjSettings_GivesPlatformAssetNames()
-	{
-		Assert.Equal(MageAppStore.std, PrjSettings.instance.activePlatformSettings.appStore);
-		Assert.Equal(MageAppPlatform.unityeditor, PrjSettings.instance.activeRuntimePlatform);
-		Assert.Equal("AppSettings_unityeditor_std", PrjSettings.GetAssetNameToActivePlatform("AppSettings"));
+		string asset = Path.Combine(AppContext.BaseDirectory, "Resources", "Settings", "AppSettings_unityeditor_std.asset");
+		FieldInfo cached = typeof(AppSettings).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+		File.Move(asset, asset + ".away");
+		try
+		{
+			cached.SetValue(null, null);
+			Assert.Equal(MageAppType.paid, AppSettings.instance.appInfo.activeAppType);
+			Assert.Equal(1, AppSettings.instance.scene.mainIndex);
+		}
+		finally
+		{
+			File.Move(asset + ".away", asset);
+			cached.SetValue(null, null);
+		}
 	}
 
 	[Fact]

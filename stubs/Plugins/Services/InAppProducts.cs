@@ -9,7 +9,7 @@ public class InAppProducts : GlobalSingletonBehaviour<InAppProducts>
 {
     private readonly HashSet<string> _unlocked = new HashSet<string>();
 
-    /// <summary>The product of the last ShowPurchaseView call, null before any.</summary>
+    /// <summary>The product of the last ShowPurchaseView call, "" before any.</summary>
     public string LastPurchaseRequest;
 
     public bool GetUnlock(string productId)
