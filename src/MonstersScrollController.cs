@@ -59,7 +59,8 @@ public class MonstersScrollController : MonoBehaviour
 		RaycastHit hit;
 		foreach (GameObject bounds in tkIgnoreBounds)
 		{
-			if (bounds != null && bounds.GetComponent<Collider>() != null && bounds.GetComponent<Collider>().Raycast(ray, out hit, Mathf.Infinity))
+			Collider area = bounds != null ? bounds.GetComponent<Collider>() : null;
+			if (area != null && area.Raycast(ray, out hit, Mathf.Infinity))
 				return true;
 		}
 		return false;

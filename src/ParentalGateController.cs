@@ -5,7 +5,8 @@ using UnityEngine;
 /// The parental gate view: asks the sum of two numbers (shown in its TextMesh) with three answer
 /// choices. The parent answers by tapping a choice child (Answer(int)) or dismisses it by tapping
 /// the close child (Close()). A right answer runs the success callback, a wrong one the reject
-/// callback, a dismissal the close callback; each closes the gate. The ParentalGateView flag is set while it lives.
+/// callback, a dismissal the close callback; each closes the gate. The ParentalGateView flag is
+/// set while it lives.
 /// </summary>
 public class ParentalGateController : BaseParentalGateController
 {
