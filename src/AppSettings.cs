@@ -538,9 +538,9 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
         {
             get {
                 if(_shortBundleIds == null) __InitShortBundlesId();
-                // A freemium app under the lite-full model reports its own short id as the full
+                // Without the lite-full model a freemium app reports its own short id as the full
                 // version; all other cases use the paid id.
-                return ((_usingLiteFullModel && _activeAppType == MageAppType.freemium) ? _shortBundleIds[MageAppType.freemium] : _shortBundleIds[MageAppType.paid]);
+                return ((!_usingLiteFullModel && _activeAppType == MageAppType.freemium) ? _shortBundleIds[MageAppType.freemium] : _shortBundleIds[MageAppType.paid]);
             }
         }
 

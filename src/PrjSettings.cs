@@ -98,7 +98,7 @@ public class PrjSettings : BaseScriptableObject<FullSerializerSerializer>
     get
     {
       MageAppPlatform platform = MgUnityHelper.platform;
-      return _platformSettings[platform];
+      return _platformSettings.SafeGet(platform, _defaultSettings);
     }
     private set
     {

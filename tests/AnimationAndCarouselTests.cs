@@ -175,12 +175,14 @@ public class AnimationAndCarouselTests : HostTest
 	}
 
 	[Fact]
-	public void PromoInitialize_CrossOffGivesNumbersAndLateNumbersGoLast()
+	public void PromoInitialize_CrossOffGivesNumbersLateNumbersGoLastAndThreeIconsAtMost()
 	{
 		Assert.Equal(10, PromoInitialize.GetCorrectPromoList(3).Count);
 		PlayerPrefs.SetInt("IsCrossEnabled", 1);
 		PlayerPrefs.SetString("Cross_en", "12/2/5");
 		Assert.Equal(new[] { "1", "2", "2_Icon", "3", "4", "5", "6", "7", "8", "9", "10", "1_Icon" }, PromoInitialize.GetCorrectPromoList(2));
+		PlayerPrefs.SetString("Cross_en", "1/2/3/4");
+		Assert.Equal(new[] { "1", "1_Icon", "2", "2_Icon", "3", "3_Icon", "4", "5", "6", "7", "8", "9", "10" }, PromoInitialize.GetCorrectPromoList(4));
 	}
 
 	[Fact]

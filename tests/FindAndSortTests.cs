@@ -91,6 +91,15 @@ public class FindAndSortTests : HostTest
 		var missed = new PickShadowEventScript();
 		Assert.Equal("Not", Pick(1.4f, missed).ActiveStateName);
 		Assert.Null(missed.store.Value);
+		var owner = Make("Finger2");
+		var fsm = owner.AddComponent<PlayMakerFSM>();
+		fsm.AddState("Run", new PickShadowEventScript { ParentShadow = shadows, ParentGO = Make("Dog"), Distance = 1.5f, CorrectShadowFounded = FsmEvent.GetFsmEvent("Found"), Not = FsmEvent.GetFsmEvent("Not") });
+		fsm.AddState("Found");
+		fsm.AddState("Not");
+		fsm.AddTransition("Run", "Found", "Found");
+		fsm.AddTransition("Found", "Not", "Not");
+		Host.Step();
+		Assert.Equal("Found", fsm.ActiveStateName);
 	}
 
 	[Fact]
@@ -208,16 +217,17 @@ public class FindAndSortTests : HostTest
 	}
 
 	[Fact]
-	public void ChangerToCorrectNum_LaterRoundsNeedChanceAndAChild()
+	public void ChangerToCorrectNum_LaterRoundsWithoutChancePickARandomChildAndAMissingChildKeepsTheStore()
 	{
 		var owner = Make("Numbers");
 		Make("30_NUM", owner);
+		Make("2_NUM", owner);
 		var kept = Make("Kept");
 		var noChance = new ChangerToCorrectNum { CorrectNumber = 30, IsThisFirstRound = false, storeResult = kept };
 		var noChild = new ChangerToCorrectNum { CorrectNumber = 7, storeResult = kept };
 		RunAction(owner, noChance);
 		RunAction(owner, noChild);
-		Assert.Same(kept, noChance.storeResult.Value);
+		Assert.Same(owner.transform, noChance.storeResult.Value.transform.parent);
 		Assert.Same(kept, noChild.storeResult.Value);
 		Assert.False(noChild.IsThisFirstRound.Value);
 	}

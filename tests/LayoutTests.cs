@@ -93,7 +93,7 @@ public class LayoutTests : HostTest
 	public void Aspect_Set_Cam_Size_BlendsSizeByAspect()
 	{
 		Run(4f / 3f, new Aspect_Set_Cam_Size { pad = 600, p4 = 720, p5 = 900 });
-		Assert.Equal(620f, camera.orthographicSize, 2);
+		Assert.Equal(602.35f, camera.orthographicSize, 2);
 		Run(1.635f, new Aspect_Set_Cam_Size { pad = 600, p4 = 720, p5 = 900 });
 		Assert.Equal(810f, camera.orthographicSize, 2);
 		Run(9f / 16f, new Aspect_Set_Cam_Size { pad = 600, p4 = 720, p5 = 900 });

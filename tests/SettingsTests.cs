@@ -28,6 +28,11 @@ public class SettingsTests : HostTest
 		Assert.False(AppSettings.instance.ui.supportedLang[MageAppUILang.de]);
 		Assert.Equal("en", AppSettings.instance.ui.defaultLangStr);
 		Assert.Equal("UI/Sounds/SingleClick", AppSettings.instance.ui.uriClick);
+		FieldInfo type = typeof(AppSettings.AppInformation).GetField("_activeAppType", BindingFlags.NonPublic | BindingFlags.Instance);
+		type.SetValue(info, MageAppType.freemium);
+		string freemiumFullId = info.fullVersionShortBundleId;
+		type.SetValue(info, MageAppType.free);
+		Assert.Equal("numbers", freemiumFullId);
 	}
 
 	[Fact]

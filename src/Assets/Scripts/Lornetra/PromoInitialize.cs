@@ -63,6 +63,10 @@ namespace Assets.Scripts.Lornetra
                         parsedIndex = _crossCharacters.Count.ToString();
 
                     var parsedVar = _crossCharacters.FindIndex(x => x == parsedIndex) + 1;
+                    // A number not in the list (zero, or past it after an earlier insert) also puts
+                    // the icon at the end.
+                    if (parsedVar == 0)
+                        parsedVar = _crossCharacters.Count;
 
                     if (parsedVar > _crossCharacters.Count || parsedVar == -1)
                         continue;
@@ -70,8 +74,8 @@ namespace Assets.Scripts.Lornetra
                     _crossCharacters.Insert(parsedVar, crossItems[i]);
                 }
 
-                // Stops after at most four passes, whatever the count.
-                if (i >= 3)
+                // Stops after at most three passes, one for each icon, whatever the count.
+                if (i >= crossItems.Count - 1)
                     break;
             }
         }

@@ -43,7 +43,8 @@ namespace HutongGames.PlayMaker.Actions
             }
 
             // The chance of picking the correct child falls by 2% per number, from 60%. Example: 5
-            // gives 50%. The first round always picks it and then clears the flag.
+            // gives 50%. The first round always picks it and then clears the flag; otherwise a
+            // random child is stored.
             if (UnityEngine.Random.value < ((0.60f) - CorrectNumber.Value * 0.020f) || IsThisFirstRound.Value)
             {
                 IsThisFirstRound.Value = false;
@@ -54,6 +55,10 @@ namespace HutongGames.PlayMaker.Actions
                 {
                     storeResult.Value = neededChild;
                 }
+            }
+            else
+            {
+                storeResult.Value = go.transform.GetChild(UnityEngine.Random.Range(0, NUM)).gameObject;
             }
         }
     }

@@ -70,7 +70,7 @@ namespace HutongGames.PlayMaker.Actions
 			UnityEngine.Rendering.SortingGroup sortingGroup = charRenderer.GetComponent<UnityEngine.Rendering.SortingGroup>();
 			// The sorting group is removed before baking.
 			if ( sortingGroup)
-				Object.Destroy(sortingGroup);
+				Object.DestroyImmediate(sortingGroup);
 
 			GameObject bakeToPngBabyCharacter = BakeAndCloneObject.Instance.BakeCharacter(charRenderer.gameObject);
 

@@ -27,9 +27,10 @@ namespace HutongGames.PlayMaker.Actions
                 if (c.name == ParentGO.Value.name && (range(c.transform.position - go.transform.position)<Distance.Value)) {
                     store.Value = c;
                     Fsm.Event (CorrectShadowFounded);
+                    Finish ();
+                    return;
                 }
             }
-            // Not is also sent after a match, so the event order decides the transition.
             Fsm.Event (Not);
             Finish ();
         }
