@@ -83,7 +83,16 @@ public class FindAndSortTests : HostTest
 			action.Distance = distance;
 			action.CorrectShadowFounded = FsmEvent.GetFsmEvent("Found");
 			action.Not = FsmEvent.GetFsmEvent("Not");
-			return RunAction(Make("Finger"), action, "Found", "Not");
+			var fsm = Make("Finger").AddComponent<PlayMakerFSM>();
+			fsm.AddState("Run", action);
+			fsm.AddState("Found");
+			fsm.AddState("Not");
+			fsm.AddTransition("Run", "Found", "Found");
+			fsm.AddTransition("Run", "Not", "Not");
+			// Found also leaves on Not, so a Not sent after a match would show.
+			fsm.AddTransition("Found", "Not", "Not");
+			Host.Step();
+			return fsm;
 		}
 		var found = new PickShadowEventScript();
 		Assert.Equal("Found", Pick(1.5f, found).ActiveStateName);
@@ -91,15 +100,6 @@ public class FindAndSortTests : HostTest
 		var missed = new PickShadowEventScript();
 		Assert.Equal("Not", Pick(1.4f, missed).ActiveStateName);
 		Assert.Null(missed.store.Value);
-		var owner = Make("Finger2");
-		var fsm = owner.AddComponent<PlayMakerFSM>();
-		fsm.AddState("Run", new PickShadowEventScript { ParentShadow = shadows, ParentGO = Make("Dog"), Distance = 1.5f, CorrectShadowFounded = FsmEvent.GetFsmEvent("Found"), Not = FsmEvent.GetFsmEvent("Not") });
-		fsm.AddState("Found");
-		fsm.AddState("Not");
-		fsm.AddTransition("Run", "Found", "Found");
-		fsm.AddTransition("Found", "Not", "Not");
-		Host.Step();
-		Assert.Equal("Found", fsm.ActiveStateName);
 	}
 
 	[Fact]
