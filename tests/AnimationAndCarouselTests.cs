@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 41–47 and 54: animation actions and the main-menu carousel (pool, promo icons, spawn
+/// Animation actions and the main-menu carousel (pool, promo icons, spawn
 /// points, scrolling, buttons, the chosen number).
 /// </summary>
 public class AnimationAndCarouselTests : HostTest

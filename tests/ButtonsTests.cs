@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 57, 58 and 60: the corner buttons, the back key and the rate button.
+/// The corner buttons, the back key and the rate button.
 /// </summary>
 public class ButtonsTests : HostTest
 {

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 32–40: highlights and colours, fades, and the objects the mini-games spawn and move.
+/// Highlights and colours, fades, and the objects the mini-games spawn and move.
 /// </summary>
 public class ChangeObjectsTests : HostTest
 {

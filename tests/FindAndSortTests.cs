@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 19–31: finding children, sorting them, and changing objects found by name or place.
+/// Finding children, sorting them, and changing objects found by name or place.
 /// </summary>
 public class FindAndSortTests : HostTest
 {

@@ -13,7 +13,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 48–53, 55 and 56: the purchase check, ads, number voices, languages, the falling-items
+/// The purchase check, ads, number voices, languages, the falling-items
 /// mini-game, remote settings and the purchase-screen voice.
 /// </summary>
 public class GameFlowTests : HostTest

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1–8: layout by screen aspect, and the camera and collider sizes.
+/// Layout by screen aspect, and the camera and collider sizes.
 /// </summary>
 public class LayoutTests : HostTest
 {

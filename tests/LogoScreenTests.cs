@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 61: the logo screen, the loading screen and the fade-in on level load.
+/// The logo screen, the loading screen and the fade-in on level load.
 /// </summary>
 public class LogoScreenTests : HostTest
 {

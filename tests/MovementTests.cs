@@ -7,7 +7,7 @@ using Xunit;
 using static LayoutTests;
 
 /// <summary>
-/// Jobs 9–18: movement of objects and of the camera.
+/// Movement of objects and of the camera.
 /// </summary>
 public class MovementTests : HostTest
 {

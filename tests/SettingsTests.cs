@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 64: the settings assets loaded from Resources, what the classes derive from them, and the
+/// The settings assets loaded from Resources, what the classes derive from them, and the
 /// blank fallback.
 /// </summary>
 public class SettingsTests : HostTest
@@ -28,10 +28,10 @@ public class SettingsTests : HostTest
 		Assert.False(AppSettings.instance.ui.supportedLang[MageAppUILang.de]);
 		Assert.Equal("en", AppSettings.instance.ui.defaultLangStr);
 		Assert.Equal("UI/Sounds/SingleClick", AppSettings.instance.ui.uriClick);
-		FieldInfo type = typeof(AppSettings.AppInformation).GetField("_activeAppType", BindingFlags.NonPublic | BindingFlags.Instance);
-		type.SetValue(info, MageAppType.freemium);
+		FieldInfo appTypeField = typeof(AppSettings.AppInformation).GetField("_activeAppType", BindingFlags.NonPublic | BindingFlags.Instance);
+		appTypeField.SetValue(info, MageAppType.freemium);
 		string freemiumFullId = info.fullVersionShortBundleId;
-		type.SetValue(info, MageAppType.free);
+		appTypeField.SetValue(info, MageAppType.free);
 		Assert.Equal("numbers", freemiumFullId);
 	}
 

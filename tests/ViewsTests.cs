@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 59, 62 and 63: the exit form, the view helpers and the full-version overlay.
+/// The exit form, the view helpers and the full-version overlay.
 /// </summary>
 public class ViewsTests : HostTest
 {
