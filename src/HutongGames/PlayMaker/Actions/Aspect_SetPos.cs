@@ -32,8 +32,7 @@ namespace HutongGames.PlayMaker.Actions
       // is never read.
       Vector3 neededPos = Vector3.zero;
       float aspect = Camera.main.aspect;
-      float separator = 0;
-      separator = 0.53f;
+      float separator = 0.53f;
 
       if (aspect <= separator)
       {

@@ -13,22 +13,22 @@ namespace HutongGames.PlayMaker.Actions
         {
             var tr = Fsm.GetOwnerDefaultTarget(own).transform;
 
-            var aa = GetNeededScale();
+            var scale = GetNeededScale();
 
             // In Self space, or with no parent, the chosen vector becomes localScale directly.
             if (space == UnityEngine.Space.Self || tr.parent == null)
             {
-                tr.localScale = aa;
+                tr.localScale = scale;
             }
             else
             {
                 // Dividing by the parent's lossyScale turns the wanted world scale into a local
                 // one. Example: wanted 2 under a parent of lossy 4 gives local 0.5. A zero parent
                 // axis divides by zero.
-                aa.x = aa.x / tr.parent.lossyScale.x;
-                aa.y = aa.y / tr.parent.lossyScale.y;
-                aa.z = aa.z / tr.parent.lossyScale.z;
-                tr.localScale = aa;
+                scale.x = scale.x / tr.parent.lossyScale.x;
+                scale.y = scale.y / tr.parent.lossyScale.y;
+                scale.z = scale.z / tr.parent.lossyScale.z;
+                tr.localScale = scale;
             }
 
             Finish();
@@ -36,50 +36,50 @@ namespace HutongGames.PlayMaker.Actions
 
         private Vector3 GetNeededScale()
         {
-            var b = Vector3.one;
+            var scale = Vector3.one;
 
-            float num = (Camera.main.aspect);
+            float aspect = Camera.main.aspect;
 
             // Aspect is width over height, so these bands only separate portrait shapes; every
             // landscape aspect falls into the last band.
-            if (num <= 0.47f)
+            if (aspect <= 0.47f)
             {
                 // A zero vector means "not set". A narrow screen without iPhoneX falls back to p5,
                 // even when p5 is zero too.
                 if (iPhoneX.Value != Vector3.zero)
                 {
-                    b = iPhoneX.Value;
+                    scale = iPhoneX.Value;
                 }
                 else
                 {
-                    b = p5.Value;
+                    scale = p5.Value;
                 }
             } 
-            else if (num <= 0.57f)
+            else if (aspect <= 0.57f)
             {
                 // In the other bands an unset vector leaves Vector3.one.
                 if (p5.Value != Vector3.zero)
                 {
-                    b = p5.Value;
+                    scale = p5.Value;
                 }
             }
-            else if (num <= 0.635f)
+            else if (aspect <= 0.635f)
             {
                 if (p4.Value != Vector3.zero)
                 {
-                    b = p4.Value;
+                    scale = p4.Value;
                 }
             }
             else
             {
                 if (pad.Value != Vector3.zero)
                 {
-                    b = pad.Value;
+                    scale = pad.Value;
                 }
             }
 
 
-            return b;
+            return scale;
         }
     }
 }

@@ -14,61 +14,60 @@ namespace HutongGames.PlayMaker.Actions
 
             // This inverted aspect is never used; the band lookup below reads the raw aspect
             // again.
-            float num = Camera.main.aspect;
-            if (num < 1f)
+            float aspect = Camera.main.aspect;
+            if (aspect < 1f)
             {
-                num = 1f / num;
+                aspect = 1f / aspect;
             }
 
-            var vector3 = GetNeededScale();
-            store.Value = vector3;
+            store.Value = GetNeededValue();
 
             Finish();
         }
 
-        private Vector3 GetNeededScale()
+        private Vector3 GetNeededValue()
         {
-            var b = Vector3.one;
+            var neededValue = Vector3.one;
 
-            float num = (Camera.main.aspect);
+            float aspect = Camera.main.aspect;
 
             // A zero vector counts as unset: the first band falls back to p5, the others keep
             // Vector3.one.
-            if (num <= 0.51f)
+            if (aspect <= 0.51f)
             {
                 if (iPhoneX.Value != Vector3.zero)
                 {
-                    b = iPhoneX.Value;
+                    neededValue = iPhoneX.Value;
                 }
                 else
                 {
-                    b = p5.Value;
+                    neededValue = p5.Value;
                 }
             }
-            else if (num <= 0.57f)
+            else if (aspect <= 0.57f)
             {
                 if (p5.Value != Vector3.zero)
                 {
-                    b = p5.Value;
+                    neededValue = p5.Value;
                 }
             }
-            else if (num <= 0.635f)
+            else if (aspect <= 0.635f)
             {
                 if (p4.Value != Vector3.zero)
                 {
-                    b = p4.Value;
+                    neededValue = p4.Value;
                 }
             }
             else
             {
                 if (pad.Value != Vector3.zero)
                 {
-                    b = pad.Value;
+                    neededValue = pad.Value;
                 }
             }
 
 
-            return b;
+            return neededValue;
         }
     }
 }

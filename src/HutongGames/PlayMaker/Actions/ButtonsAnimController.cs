@@ -14,8 +14,8 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent outEvent;
 
         private bool _isPainted;
-        private float _p1;
-        private float _p2;
+        private float _currentX;
+        private float _previousX;
         private bool moving = true;
 
         private bool inOrOut;
@@ -24,19 +24,19 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnUpdate()
         {
-            var lengthScript = Bobr.Value.GetComponent<HScrollProxyWidget>();
+            var scrollWidget = Bobr.Value.GetComponent<HScrollProxyWidget>();
 
-            length = lengthScript.settings.itemWidth;
-            _p1 = Bobr.Value.transform.position.x;
+            length = scrollWidget.settings.itemWidth;
+            _currentX = Bobr.Value.transform.position.x;
 
             // Equal x on two frames in a row means the strip has stopped. The exact float compare
             // needs the position to stay exactly the same.
-            if (_p1 == _p2)
+            if (_currentX == _previousX)
             {
                 // The position is cut to an int before the modulo, so it counts as aligned only
                 // when that whole number is a multiple of itemWidth. Example: width 200 with x
                 // 400.7 matches.
-                if (((int)_p1 % length) == 0 && moving)
+                if (((int)_currentX % length) == 0 && moving)
                 {
                     CheckIsPainted();
                     SendEvent(_isPainted);
@@ -53,43 +53,43 @@ namespace HutongGames.PlayMaker.Actions
             // inOrOut decides the final flag state.
             if (moving)
             {
-                IsFlagsEnabled(false);
+                SetFlagsEnabled(false);
             }
             else
             {
-                IsFlagsEnabled(true);
+                SetFlagsEnabled(true);
             }
 
 
             if (inOrOut)
             {
-                IsFlagsEnabled(true);
+                SetFlagsEnabled(true);
             }
             else
             {
-                IsFlagsEnabled(false);
+                SetFlagsEnabled(false);
             }
 
             // Remembers this frame's x for the next frame's stop test.
-            _p2 = _p1;
+            _previousX = _currentX;
         }
 
         private void CheckIsPainted()
         {
-            Transform haracterTransform;
+            Transform characterTransform;
             float minLength = 99999;
-            haracterTransform = centerCharacterControl.Value.transform.GetChild(0);
-            Vector3 vector = zeroCharacterPos - haracterTransform.position;
-            vector.z = 0f;
+            characterTransform = centerCharacterControl.Value.transform.GetChild(0);
+            Vector3 offset = zeroCharacterPos - characterTransform.position;
+            offset.z = 0f;
 
 
-            if (vector.magnitude < minLength)
+            if (offset.magnitude < minLength)
             {
-                minLength = vector.magnitude;
+                minLength = offset.magnitude;
 
                 // A child whose name contains "_Icon" always counts as not painted.
-                bool num = haracterTransform.name.Contains("_Icon");
-                if (num)
+                bool isIcon = characterTransform.name.Contains("_Icon");
+                if (isIcon)
                 {
                     _isPainted = false;
                     return;
@@ -118,11 +118,11 @@ namespace HutongGames.PlayMaker.Actions
             }
         }
 
-        private void IsFlagsEnabled(bool isEnabled)
+        private void SetFlagsEnabled(bool isEnabled)
         {
-            foreach (var Flag in flags)
+            foreach (var flag in flags)
             {
-                var flagFSM = Flag.Value.GetComponent<PlayMakerFSM>();
+                var flagFSM = flag.Value.GetComponent<PlayMakerFSM>();
 
                 if (flagFSM)
                 {
@@ -136,11 +136,11 @@ namespace HutongGames.PlayMaker.Actions
 
         private bool IsPainted()
         {
-            Transform haracterTransform;
-            haracterTransform = centerCharacterControl.Value.transform.GetChild(0);
-            int num = int.Parse(haracterTransform.name.Replace("_PERS_CONTROL", string.Empty));
+            Transform characterTransform;
+            characterTransform = centerCharacterControl.Value.transform.GetChild(0);
+            int characterNumber = int.Parse(characterTransform.name.Replace("_PERS_CONTROL", string.Empty));
 
-            return MgUnityExtension.FindChild(centerCharacterControl.Value, num + "_NUM").activeSelf;
+            return MgUnityExtension.FindChild(centerCharacterControl.Value, characterNumber + "_NUM").activeSelf;
         }
 
     }

@@ -9,9 +9,9 @@ namespace HutongGames.PlayMaker.Actions
     public FsmGameObject ParentGO;
     public FsmGameObject StoreGO;
     GameObject go;
-    GameObject go1;
+    GameObject parentGo;
     Vector3 pos;
-    Vector3 pos1;
+    Vector3 childPos;
     public FsmBool X = true;
     public FsmBool Y = true;
     public FsmBool Z = true;
@@ -19,19 +19,19 @@ namespace HutongGames.PlayMaker.Actions
     {
 
       go = Fsm.GetOwnerDefaultTarget(gameObject);
-      go1 = ParentGO.Value;
+      parentGo = ParentGO.Value;
       pos = go.transform.position;
       // Any child farther than 99999 units is never picked, and with no children StoreGO keeps its
       // old value.
       float min_dist = 99999;
 
-      for (int i = 0; i < go1.transform.childCount; i++)
+      for (int i = 0; i < parentGo.transform.childCount; i++)
       {
-        GameObject t = go1.transform.GetChild(i).gameObject;
-        pos1 = t.transform.position;
-        float dx = pos1.x - pos.x;
-        float dy = pos1.y - pos.y;
-        float dz = pos1.z - pos.z;
+        GameObject child = parentGo.transform.GetChild(i).gameObject;
+        childPos = child.transform.position;
+        float dx = childPos.x - pos.x;
+        float dy = childPos.y - pos.y;
+        float dz = childPos.z - pos.z;
         // Disabled axes are dropped, so distance is measured only in the chosen plane or line.
         if (!X.Value)
           dx = 0;
@@ -43,7 +43,7 @@ namespace HutongGames.PlayMaker.Actions
         float cur_dist = Mathf.Sqrt(dx * dx + dy * dy + dz * dz);
         if (cur_dist < min_dist)
         {
-          StoreGO.Value = t;
+          StoreGO.Value = child;
           min_dist = cur_dist;
         }
       }

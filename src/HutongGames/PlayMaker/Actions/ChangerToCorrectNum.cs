@@ -36,8 +36,8 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
 
-            int NUM = go.transform.childCount;
-            if (NUM == 0)
+            int childCount = go.transform.childCount;
+            if (childCount == 0)
             {
                 return;
             }
@@ -45,11 +45,11 @@ namespace HutongGames.PlayMaker.Actions
             // The chance of picking the correct child falls by 2% per number, from 60%. Example: 5
             // gives 50%. The first round always picks it and then clears the flag; otherwise a
             // random child is stored.
-            if (UnityEngine.Random.value < ((0.60f) - CorrectNumber.Value * 0.020f) || IsThisFirstRound.Value)
+            if (UnityEngine.Random.value < (0.60f - CorrectNumber.Value * 0.020f) || IsThisFirstRound.Value)
             {
                 IsThisFirstRound.Value = false;
-                string Name = CorrectNumber.Value.ToString();
-                GameObject neededChild = MgUnityExtension.FindChild(go, Name + "_NUM");
+                string numberName = CorrectNumber.Value.ToString();
+                GameObject neededChild = MgUnityExtension.FindChild(go, numberName + "_NUM");
                 // When no "<n>_NUM" child exists, storeResult keeps its earlier value.
                 if (neededChild)
                 {
@@ -58,7 +58,7 @@ namespace HutongGames.PlayMaker.Actions
             }
             else
             {
-                storeResult.Value = go.transform.GetChild(UnityEngine.Random.Range(0, NUM)).gameObject;
+                storeResult.Value = go.transform.GetChild(UnityEngine.Random.Range(0, childCount)).gameObject;
             }
         }
     }

@@ -24,18 +24,18 @@ namespace HutongGames.PlayMaker.Actions
             storeValue.Value = true;
             good = true;
 
-            GameObject _Parent1 = Parent1.Value;
-            GameObject _Parent2 = Parent2.Value;
+            GameObject parent1 = Parent1.Value;
+            GameObject parent2 = Parent2.Value;
 
 
-            int numChild1 = _Parent1.transform.childCount;
-            int numChild2 = _Parent2.transform.childCount;
+            int numChild1 = parent1.transform.childCount;
+            int numChild2 = parent2.transform.childCount;
 
             if (numChild1 > 0)
             {
                 for (int i = 0; i < numChild1; i++)
                 {
-                    if (CheckDistance(posToTest.Value - _Parent1.transform.GetChild(i).position))
+                    if (CheckDistance(posToTest.Value - parent1.transform.GetChild(i).position))
                     {
                         good = false;
                     }
@@ -46,7 +46,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 for (int i = 0; i < numChild2; i++)
                 {
-                    if (CheckDistance(posToTest.Value - _Parent2.transform.GetChild(i).position))
+                    if (CheckDistance(posToTest.Value - parent2.transform.GetChild(i).position))
                     {
                         good = false;
                     }
@@ -57,11 +57,11 @@ namespace HutongGames.PlayMaker.Actions
             Finish();
         }
 
-        public bool CheckDistance(Vector3 V1)
+        public bool CheckDistance(Vector3 offset)
         {
             // Only x and y count; depth (z) is ignored.
-            float s = Mathf.Sqrt(V1.x * V1.x + V1.y * V1.y);
-            return (s < distance.Value);
+            float planarDistance = Mathf.Sqrt(offset.x * offset.x + offset.y * offset.y);
+            return planarDistance < distance.Value;
         }
     }
 }

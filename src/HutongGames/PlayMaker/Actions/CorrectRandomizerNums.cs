@@ -12,20 +12,20 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent replayEv;
 
         private GameObject go;
-        private bool isTrue;
+        private bool isCorrect;
 
         public override void OnEnter()
         {
             go = num.Value;
             // The number comes from the object's name: the first digit, or 10 when the second
             // character is '0'. A name shorter than two characters throws.
-            int numInInt = int.Parse(go.name[0].ToString());
+            int number = int.Parse(go.name[0].ToString());
 
             if (go.name[1] == '0')
-                numInInt = 10;
-            isTrue = (numInInt == needNum.Value);
+                number = 10;
+            isCorrect = number == needNum.Value;
 
-            if (isTrue)
+            if (isCorrect)
             {
                 if (corrNum.Value > 1)
                 {

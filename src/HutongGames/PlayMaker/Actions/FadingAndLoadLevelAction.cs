@@ -13,8 +13,8 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            GameObject _go;
-            Appear_Disappear _fadingAndDesappering;
+            GameObject fadeObject;
+            Appear_Disappear fader;
             // 0 makes a fade that appears, 2 a fade that disappears, and 1 starts loading scene
             // index 1. Other values do nothing.
             switch (someShit.Value)
@@ -22,35 +22,35 @@ namespace HutongGames.PlayMaker.Actions
                 case 0:
                     // The quad size matches the orthographic view: height 2×size, width
                     // height×aspect. Example: size 5 at 0.5 aspect gives 5×10.
-                    _go = CreateObject(Resources.Load("WhiteFade") as Texture, 
+                    fadeObject = CreateObject(Resources.Load("WhiteFade") as Texture, 
                         new Vector2(
                         Camera.main.orthographicSize * Camera.main.aspect * 2F, 
                         Camera.main.orthographicSize * 2F),
                         "Unlit/AlphaSelfIllumWithFade");
-                    _fadingAndDesappering = _go.AddComponent<Appear_Disappear>();
-                    _fadingAndDesappering.appear = true;
-                    _fadingAndDesappering.time = fadingTime.Value;
+                    fader = fadeObject.AddComponent<Appear_Disappear>();
+                    fader.appear = true;
+                    fader.time = fadingTime.Value;
                     // One unit in front of the camera, so the fade sits just past the camera's
                     // position and covers the view.
-                    _go.transform.position = Camera.main.transform.position + Vector3.forward;
+                    fadeObject.transform.position = Camera.main.transform.position + Vector3.forward;
 
-                    storeFad.Value = _go;
+                    storeFad.Value = fadeObject;
                     break;
                 case 1:
                     Application.LoadLevelAsync(1);
                     break;
                 case 2:
-                    _go = CreateObject(Resources.Load("WhiteFade") as Texture,
+                    fadeObject = CreateObject(Resources.Load("WhiteFade") as Texture,
                         new Vector2(
                         Camera.main.orthographicSize * Camera.main.aspect * 2F,
                         Camera.main.orthographicSize * 2F),
                         "Unlit/AlphaSelfIllumWithFade");
-                    _fadingAndDesappering = _go.AddComponent<Appear_Disappear>();
-                    _fadingAndDesappering.appear = false;
-                    _fadingAndDesappering.time = fadingTime.Value;
-                    _go.transform.position = Camera.main.transform.position + Vector3.forward;
+                    fader = fadeObject.AddComponent<Appear_Disappear>();
+                    fader.appear = false;
+                    fader.time = fadingTime.Value;
+                    fadeObject.transform.position = Camera.main.transform.position + Vector3.forward;
 
-                    storeFad.Value = _go;
+                    storeFad.Value = fadeObject;
                     break;
                 default:
                     break;
@@ -61,7 +61,7 @@ namespace HutongGames.PlayMaker.Actions
             Finish();
         }
 
-        private GameObject CreateObject(Texture tex, Vector2 meshSize, string shadName = "Unlit/AlphaSelfIllumWithFade")
+        private GameObject CreateObject(Texture tex, Vector2 meshSize, string shaderName = "Unlit/AlphaSelfIllumWithFade")
         {
 
             Vector2[] uvs = new Vector2[]{
@@ -70,9 +70,9 @@ namespace HutongGames.PlayMaker.Actions
             new Vector2(1,1),
             new Vector2(1,0)};
             Vector3[] verts = new Vector3[]{
-            (Vector3)(-meshSize / 2),
+            -meshSize / 2,
             new Vector2(-meshSize.x / 2,meshSize.y / 2),
-            (Vector3)(meshSize / 2),
+            meshSize / 2,
             new Vector2(meshSize.x / 2,-meshSize.y / 2)};
             // Two triangles, 0-1-2 and 0-2-3, wound clockwise as seen from -z.
             int[] tris = new int[]{
@@ -86,11 +86,11 @@ namespace HutongGames.PlayMaker.Actions
             _mesh.uv = uvs;
             _mesh.triangles = tris;
             _meshFilter.mesh = _mesh;
-            Material _mat = new Material(Shader.Find(shadName));
+            Material _mat = new Material(Shader.Find(shaderName));
             _mat.name = tex.name + "_Mat";
             _mat.mainTexture = tex;
-            MeshRenderer _meshRendre = go.AddComponent<MeshRenderer>();
-            _meshRendre.material = _mat;
+            MeshRenderer _meshRenderer = go.AddComponent<MeshRenderer>();
+            _meshRenderer.material = _mat;
             return go;
         }
     }

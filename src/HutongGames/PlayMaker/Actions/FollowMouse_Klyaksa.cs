@@ -58,11 +58,11 @@ namespace HutongGames.PlayMaker.Actions
             transform = go.transform;
             PosZold = transform.position.z;
 
-            Vector3 vector = cam.ScreenToWorldPoint(InputMT.mousePosition);
+            Vector3 pointerPos = cam.ScreenToWorldPoint(InputMT.mousePosition);
             // Keeps the offset between object and pointer so the object does not jump to the
             // cursor. The fixed z of 4000 sets the depth while dragging.
-            PosDelta.x = transform.position.x - vector.x;
-            PosDelta.y = transform.position.y - vector.y;
+            PosDelta.x = transform.position.x - pointerPos.x;
+            PosDelta.y = transform.position.y - pointerPos.y;
             PosDelta.z = 4000;
             InputPosDeltaWithoutZ = new Vector3(PosDelta.x, PosDelta.y, 0);
 
@@ -95,8 +95,8 @@ namespace HutongGames.PlayMaker.Actions
                 transform.rotation = Camera.main.transform.rotation;
                 needRotateToZero.Value = false;
                 Vector3 posNewUpdate = transform.position;
-                Vector3 aLASTSHIT = posNewUpdate - posLastUpdate;
-                PosDelta += aLASTSHIT;
+                Vector3 delta = posNewUpdate - posLastUpdate;
+                PosDelta += delta;
             }
             else
             {
@@ -131,11 +131,11 @@ namespace HutongGames.PlayMaker.Actions
 
         private void SendUpdateTimerEvent()
         {
-            PlayMakerFSM FSM;
-            FSM = Vedro.Value.GetComponent<PlayMakerFSM>();
-            if (FSM)
+            PlayMakerFSM fsm;
+            fsm = Vedro.Value.GetComponent<PlayMakerFSM>();
+            if (fsm)
             {
-                FSM.SendEvent("UpdateTimer");
+                fsm.SendEvent("UpdateTimer");
             }
         }
 
@@ -154,36 +154,36 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
 
-            Vector3 vector = cam.ScreenToWorldPoint(InputMT.mousePosition);
-            transform.position = vector + PosDelta;
+            Vector3 pointerPos = cam.ScreenToWorldPoint(InputMT.mousePosition);
+            transform.position = pointerPos + PosDelta;
         }
 
         public void Rotate()
         {
             Vector3 posLastUpdate = transform.position;
-            float aLASTSHIT = speedRotate.Value * Time.deltaTime;
+            float angle = speedRotate.Value * Time.deltaTime;
             Vector3 mousePos = Camera.main.ScreenToWorldPoint(InputMT.mousePosition);
             mousePos.z = transform.position.z;
             // Rotates around the pointer. The position shift this causes is added to the offset so
             // the next FollowMouse keeps it.
-            transform.RotateAround(mousePos, sideToRotate, aLASTSHIT);
+            transform.RotateAround(mousePos, sideToRotate, angle);
             Vector3 posNewUpdate = transform.position;
-            Vector3 aLASTSHIT2 = posNewUpdate - posLastUpdate;
-            PosDelta += aLASTSHIT2;
+            Vector3 delta = posNewUpdate - posLastUpdate;
+            PosDelta += delta;
         }
 
         private void CheckRangeToFinishObj(float distance)
         {
             GameObject obj = Fsm.GetOwnerDefaultTarget(gameObject);
 
-            GameObject Cobj = Vedro.Value;
+            GameObject vedroObj = Vedro.Value;
 
-            Vector3 A = obj.transform.position;
-            A = new Vector3(A.x, A.y, 0);
-            Vector3 B = Cobj.transform.position;
-            B = new Vector3(B.x, B.y, 0);
+            Vector3 ownPos = obj.transform.position;
+            ownPos = new Vector3(ownPos.x, ownPos.y, 0);
+            Vector3 vedroPos = vedroObj.transform.position;
+            vedroPos = new Vector3(vedroPos.x, vedroPos.y, 0);
 
-            if (Vector3.Distance(A, B) < distance)
+            if (Vector3.Distance(ownPos, vedroPos) < distance)
             {
                 Fsm.Event(ArrivedEvent);
             }

@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions
             _transform = go.transform;
             _posZold = _transform.position.z;
 
-            Vector3 vector = _cam.ScreenToWorldPoint(InputMT.mousePosition);
-            _posDelta.x = _transform.position.x - vector.x;
-            _posDelta.y = _transform.position.y - vector.y;
+            Vector3 pointerPos = _cam.ScreenToWorldPoint(InputMT.mousePosition);
+            _posDelta.x = _transform.position.x - pointerPos.x;
+            _posDelta.y = _transform.position.y - pointerPos.y;
             // z in the offset is the world depth while dragging: pointer z plus this value.
             _posDelta.z = DistanceToCamera.Value;
             _inputPosDeltaWithoutZ = new Vector3(_posDelta.x, _posDelta.y, 0);
@@ -129,11 +129,11 @@ namespace HutongGames.PlayMaker.Actions
 
         private void SendUpdateTimerEvent()
         {
-            PlayMakerFSM FSM;
-            FSM = Vedro.Value.GetComponent<PlayMakerFSM>();
-            if (FSM)
+            PlayMakerFSM fsm;
+            fsm = Vedro.Value.GetComponent<PlayMakerFSM>();
+            if (fsm)
             {
-                FSM.SendEvent("UpdateTimer");
+                fsm.SendEvent("UpdateTimer");
             }
         }
 
@@ -151,30 +151,30 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
 
-            Vector3 vector = _cam.ScreenToWorldPoint(InputMT.mousePosition);
-            _transform.position = vector + _posDelta;
+            Vector3 pointerPos = _cam.ScreenToWorldPoint(InputMT.mousePosition);
+            _transform.position = pointerPos + _posDelta;
         }
 
         public void Rotate()
         {
             Vector3 posLastUpdate = _transform.position;
-            float aLASTSHIT = speedRotate.Value * Time.deltaTime;
+            float angle = speedRotate.Value * Time.deltaTime;
             Vector3 mousePos = Camera.main.ScreenToWorldPoint(InputMT.mousePosition);
             mousePos.z = _transform.position.z;
-            _transform.RotateAround(mousePos, _sideToRotate, aLASTSHIT);
+            _transform.RotateAround(mousePos, _sideToRotate, angle);
             Vector3 posNewUpdate = _transform.position;
-            Vector3 aLASTSHIT2 = posNewUpdate - posLastUpdate;
-            _posDelta += aLASTSHIT2;
+            Vector3 delta = posNewUpdate - posLastUpdate;
+            _posDelta += delta;
         }
         //Установить дистанцию для выполнения события
         private void CheckRangeToFinishObj(float distance)
         {
             GameObject obj = Fsm.GetOwnerDefaultTarget(gameObject);
-            Vector3 A = obj.transform.position;
-            Vector3 B = Vedro.Value.transform.position;
-            A = new Vector3(A.x, A.y, 0);
-            B = new Vector3(B.x, B.y, 0);
-            if (Vector3.Distance(A, B) < distance)
+            Vector3 ownPos = obj.transform.position;
+            Vector3 vedroPos = Vedro.Value.transform.position;
+            ownPos = new Vector3(ownPos.x, ownPos.y, 0);
+            vedroPos = new Vector3(vedroPos.x, vedroPos.y, 0);
+            if (Vector3.Distance(ownPos, vedroPos) < distance)
             {
                 Fsm.Event(ArrivedEvent);
             }

@@ -19,12 +19,12 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			int num = NeededInt.Value;
+			int neededNumber = NeededInt.Value;
 			string name = "PERS_JUGGLING_1";
 			animName.Value = name;
 			// Numbers above 5 get a trailing "0", so 6 gives "MediumPERS_JUGGLING_10".
-			if (num > 5) { name = name + "0"; }
-			switch (num)
+			if (neededNumber > 5) { name = name + "0"; }
+			switch (neededNumber)
 			{
 				case 1:
 				case 4:

@@ -41,13 +41,13 @@ namespace HutongGames.PlayMaker.Actions
 			// pattern spawns nothing and never destroys it.
 			for (int i = 0; i <= pattern.Count - 1; i++)
 			{
-				GameObject foodGo = Object.Instantiate(neededCharacter);
-				foodGo.name = i + 1 + "thShadow";
-				foodGo.transform.parent = GetNeededParent(pattern[i], container);
-				foodGo.transform.localScale = new Vector3(1.1f, 1.1f, 1);
+				GameObject shadow = Object.Instantiate(neededCharacter);
+				shadow.name = i + 1 + "thShadow";
+				shadow.transform.parent = GetNeededParent(pattern[i], container);
+				shadow.transform.localScale = new Vector3(1.1f, 1.1f, 1);
 				// Placed 250 units toward the camera in the spawn point's local space.
-				foodGo.transform.localPosition = Vector3.back * 250;
-				foodGo.SetActive(true);
+				shadow.transform.localPosition = Vector3.back * 250;
+				shadow.SetActive(true);
 
 				yield return new WaitForSeconds(0.3f);
 				if( i == pattern.Count - 1)
@@ -72,11 +72,11 @@ namespace HutongGames.PlayMaker.Actions
 			if ( sortingGroup)
 				Object.DestroyImmediate(sortingGroup);
 
-			GameObject bakeToPngBabyCharacter = BakeAndCloneObject.Instance.BakeCharacter(charRenderer.gameObject);
+			GameObject bakedCharacter = BakeAndCloneObject.Instance.BakeCharacter(charRenderer.gameObject);
 
 			Object.Destroy(bakedCopy);
 
-			return GetCharacterWithSilhouetteMaterial(bakeToPngBabyCharacter);
+			return GetCharacterWithSilhouetteMaterial(bakedCharacter);
 		}
 
 		private GameObject GetCharacterWithSilhouetteMaterial(GameObject bakedCharacter)

@@ -70,17 +70,17 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		private void CheckRangeToFinishObj(float distance)
 		{
-			GameObject meneralanaFood = Fsm.GetOwnerDefaultTarget(gameObject);
+			GameObject blob = Fsm.GetOwnerDefaultTarget(gameObject);
 
 			GameObject bowl = Vedro.Value;
 
-			Vector3 foodPosition = meneralanaFood.transform.position;
-			foodPosition = new Vector3(foodPosition.x, foodPosition.y, 0);
+			Vector3 blobPosition = blob.transform.position;
+			blobPosition = new Vector3(blobPosition.x, blobPosition.y, 0);
 
 			Vector3 vedroPosition = bowl.transform.position;
 			vedroPosition = new Vector3(vedroPosition.x, vedroPosition.y, 0);
 
-			if (Vector3.Distance(foodPosition, vedroPosition) < distance) {
+			if (Vector3.Distance(blobPosition, vedroPosition) < distance) {
 				Fsm.Event (ArrivedEvent);
 			}
 		}

@@ -32,8 +32,7 @@ namespace HutongGames.PlayMaker.Actions
 			// Moves right at speed per second. Arrival is a one-sided x test, so any position left
 			// of the bucket plus the distance counts as arrived.
 			go.transform.position += new Vector3 (speed.Value * Time.deltaTime, 0, 0);
-			var position = go.transform.position;
-			if (position.x - vedro.transform.position.x< DistanceToVedro.Value) {
+			if (go.transform.position.x - vedro.transform.position.x< DistanceToVedro.Value) {
 				Fsm.Event (ArrivedEvent);
 			}
 		}

@@ -19,10 +19,10 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			go = Fsm.GetOwnerDefaultTarget(gameObject);
-			Looker[] loockers = Vedro.Value.GetComponentsInChildren<Looker>();
-			foreach(Looker l in loockers)
+			Looker[] lookers = Vedro.Value.GetComponentsInChildren<Looker>();
+			foreach(Looker looker in lookers)
 			{
-				l.lookObject=go.transform;
+				looker.lookObject=go.transform;
 			}
 			Finish();
 		}

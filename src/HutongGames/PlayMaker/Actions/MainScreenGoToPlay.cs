@@ -34,21 +34,21 @@ namespace HutongGames.PlayMaker.Actions
 		private void GetCurrentCharacterParam()
 		{
 			float range = 99999;
-			Transform ch = BoxPers.Value.transform.GetChild(0);
-			Vector3 distanseVector = zeroPositionMonster.Value - ch.position;
-			distanseVector.z = 0;
-			if (distanseVector.magnitude < range)
+			Transform child = BoxPers.Value.transform.GetChild(0);
+			Vector3 distanceVector = zeroPositionMonster.Value - child.position;
+			distanceVector.z = 0;
+			if (distanceVector.magnitude < range)
 			{
-				range = distanseVector.magnitude;
+				range = distanceVector.magnitude;
 
 				// Icon entries keep the previous _charIndex, which is 0 on the first entry.
-				if (ch.name.Contains("_Icon")) return;
+				if (child.name.Contains("_Icon")) return;
 
 				// Expects names like "3_PERS_CONTROL". It is painted when the matching "3_NUM"
 				// child is inactive.
-				_charIndex = int.Parse(ch.name.Replace("_PERS_CONTROL", string.Empty));
+				_charIndex = int.Parse(child.name.Replace("_PERS_CONTROL", string.Empty));
 				isPainted.Value = !BoxPers.Value.FindChild(_charIndex + "_NUM").activeSelf;
-				neededChild.Value = ch.GetChild(0).gameObject;
+				neededChild.Value = child.GetChild(0).gameObject;
 			}
 		}
 

@@ -13,10 +13,10 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			// Null slots are skipped. Every set object gets the same active state.
-			foreach(FsmGameObject f in gameObjects)
+			foreach(FsmGameObject target in gameObjects)
 			{
-				if(f.Value!=null)
-				f.Value.SetActive(IsActive.Value);
+				if(target.Value!=null)
+				target.Value.SetActive(IsActive.Value);
 			}
 			Finish();
 		}

@@ -24,13 +24,13 @@ namespace HutongGames.PlayMaker.Actions
 			// Truncates x and y to a multiple of 64 toward zero. 130 becomes 128, and -70 becomes
 			// -64.
 			x = x / 64;
-			int a = (int)x;
-			x = a;
-			x = (x * 64);
+			int cellIndex = (int)x;
+			x = cellIndex;
+			x = x * 64;
 			y = y / 64;
-			a = (int)y;
-			y = a;
-			y = (y * 64);
+			cellIndex = (int)y;
+			y = cellIndex;
+			y = y * 64;
 			pos = new Vector3 (x, y, z);
 			go.transform.position = pos;
 			Finish();

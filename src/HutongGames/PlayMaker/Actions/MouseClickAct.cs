@@ -11,10 +11,10 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter()
 		{
 			GameObject go = Fsm.GetOwnerDefaultTarget(owner); 
-			AudioClip m_ClickSound = Resources.Load("Sounds/Click") as AudioClip;
+			AudioClip clickSound = Resources.Load("Sounds/Click") as AudioClip;
 			// The click sound is suppressed during the first second after a level load.
-			if (m_ClickSound != null && Time.timeSinceLevelLoad > 1f)
-				ScenarioUtils.PlaySound(m_ClickSound, 1, 1, false, false);
+			if (clickSound != null && Time.timeSinceLevelLoad > 1f)
+				ScenarioUtils.PlaySound(clickSound, 1, 1, false, false);
 			if (go != null) {
 				// Bounce uses the parent's Animation and never restarts it while it is playing. A
 				// parentless owner throws here.

@@ -21,7 +21,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public float range(Vector3 A)
 		{
-			return(Mathf.Sqrt(A.x*A.x+A.y*A.y+A.z*A.z));
+			return Mathf.Sqrt(A.x*A.x+A.y*A.y+A.z*A.z);
 		}
 		public override void OnEnter()
 		{	

@@ -15,12 +15,12 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmFloat TimeForFly;
 		public FsmFloat spdrotate;
 		public FsmEvent timerEvent;
-		private float zp;
+		private float startZ;
 		GameObject go;
 		public override void OnEnter()
 		{
 			go = Fsm.GetOwnerDefaultTarget(gameObject);
-			zp = go.transform.position.z;
+			startZ = go.transform.position.z;
 		}
 		/// <summary>
 		/// Simple ballistic step. TimeForFly and Yspd are written back into the FSM variables, so
@@ -28,17 +28,17 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnUpdate()
 		{
-			Vector3 V = go.transform.position;
-			float cx = V.x;
-			float cy = V.y;
-			float DT = Time.deltaTime;
-			TimeForFly.Value-= DT;
-			cx += Xspd.Value * DT;
-			cy += Yspd.Value * DT;
-			Yspd.Value -= Gravity.Value * DT;
+			Vector3 position = go.transform.position;
+			float x = position.x;
+			float y = position.y;
+			float deltaTime = Time.deltaTime;
+			TimeForFly.Value-= deltaTime;
+			x += Xspd.Value * deltaTime;
+			y += Yspd.Value * deltaTime;
+			Yspd.Value -= Gravity.Value * deltaTime;
 			// z stays pinned to its entry value.
-			V = new Vector3 (cx, cy, zp); 
-			go.transform.position = V;
+			position = new Vector3 (x, y, startZ); 
+			go.transform.position = position;
 			go.transform.Rotate (Vector3.back, spdrotate.Value * Time.deltaTime);
 			if (TimeForFly.Value<0f) {
 				Fsm.Event (timerEvent);

@@ -30,21 +30,21 @@ namespace HutongGames.PlayMaker.Actions
 			XSpeed = XSpeedv.Value;
 			YSpeed = YSpeedv.Value;
 			go = Fsm.GetOwnerDefaultTarget(gameObject);
-			Vector3 V = go.transform.position;
-			if (V.y < MinPosition.Value.y) {
-				V.y = MinPosition.Value.y+1;
+			Vector3 position = go.transform.position;
+			if (position.y < MinPosition.Value.y) {
+				position.y = MinPosition.Value.y+1;
 			}
-			if (V.x > MaxPosition.Value.x) {
-				V.x = MaxPosition.Value.x-1;
+			if (position.x > MaxPosition.Value.x) {
+				position.x = MaxPosition.Value.x-1;
 			}
-			if (V.x < MinPosition.Value.x) {
-				V.x = MinPosition.Value.x+1;
+			if (position.x < MinPosition.Value.x) {
+				position.x = MinPosition.Value.x+1;
 			}
-			LastPosition = V;
-			go.transform.position = V;
+			LastPosition = position;
+			go.transform.position = position;
 			if (!rightLeft.Value) {
 				// In left mode, a start near the floor reverses x.
-				if (Mathf.Abs (V.y - MinPosition.Value.y) < 5f) {
+				if (Mathf.Abs (position.y - MinPosition.Value.y) < 5f) {
 					XSpeed = -XSpeed;
 				}
 			}
@@ -52,15 +52,15 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnUpdate()
 		{
-			float DT = Time.deltaTime;
-			Vector3 NEwPosition = LastPosition;
-			NEwPosition.x+=(XSpeed*DT);
-			NEwPosition.y+=(YSpeed*DT);
-			YSpeed-= g.Value * DT;
+			float deltaTime = Time.deltaTime;
+			Vector3 newPosition = LastPosition;
+			newPosition.x+=XSpeed*deltaTime;
+			newPosition.y+=YSpeed*deltaTime;
+			YSpeed-= g.Value * deltaTime;
 			// Bounce only when crossing the floor from above. Speed is flipped, then scaled by 0.8
 			// to 1.25 and clamped to MinSpeed..MaxSpeed.
 			if (LastPosition.y > MinPosition.Value.y) {
-				if (NEwPosition.y < MinPosition.Value.y) {
+				if (newPosition.y < MinPosition.Value.y) {
 					YSpeed = -YSpeed;
 					YSpeed *= 0.8f + Random.value * 0.45f;
 					if (YSpeed > MaxSpeed.Value.y) {
@@ -72,7 +72,7 @@ namespace HutongGames.PlayMaker.Actions
 				}
 			}
 			if (LastPosition.x > MinPosition.Value.x) {
-				if (NEwPosition.x < MinPosition.Value.x) {
+				if (newPosition.x < MinPosition.Value.x) {
 					XSpeed = -XSpeed;
 					// Flipping before the clamp means the clamp acts on the new rightward speed.
 					XSpeed *= 0.8f + Random.value * 0.45f;
@@ -86,7 +86,7 @@ namespace HutongGames.PlayMaker.Actions
 				}
 			}
 			if (LastPosition.x < MaxPosition.Value.x) {
-				if (NEwPosition.x > MaxPosition.Value.x) {
+				if (newPosition.x > MaxPosition.Value.x) {
 					// Here the clamp runs on the rightward speed before the flip, so MinSpeed and
 					// MaxSpeed bound magnitude in the same sense as the left wall.
 					XSpeed *= 0.8f + Random.value * 0.45f;
@@ -100,8 +100,8 @@ namespace HutongGames.PlayMaker.Actions
 					rightLeft.Value = !rightLeft.Value;
 				}
 			}
-			go.transform.position=NEwPosition;
-			LastPosition = NEwPosition;
+			go.transform.position=newPosition;
+			LastPosition = newPosition;
 		}
 		/// <summary>
 		/// Writes the speeds back so the next entry resumes the motion.

@@ -22,10 +22,10 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < shadows.transform.childCount; i++)
             {
-                GameObject c = shadows.transform.GetChild(i).gameObject;
+                GameObject shadow = shadows.transform.GetChild(i).gameObject;
                 // A match needs the same name as ParentGO and a 2D distance under the limit.
-                if (c.name == ParentGO.Value.name && (range(c.transform.position - go.transform.position)<Distance.Value)) {
-                    store.Value = c;
+                if (shadow.name == ParentGO.Value.name && (range(shadow.transform.position - go.transform.position)<Distance.Value)) {
+                    store.Value = shadow;
                     Fsm.Event (CorrectShadowFounded);
                     Finish ();
                     return;
@@ -37,7 +37,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public float range (Vector3 V)
 		{
-			return (Mathf.Sqrt( V.x*V.x + V.y*V.y));
+			return Mathf.Sqrt( V.x*V.x + V.y*V.y);
 		}
     }
 }
