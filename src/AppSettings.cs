@@ -191,10 +191,10 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
                 }
                 // The incoming string is parsed and rebuilt as four numeric parts, so the stored
                 // version always has the Major.Minor.Build.Revision form.
-                Version tmp = GetVersion( value );
+                Version version = GetVersion( value );
                 // Version reports -1 for absent Build or Revision parts, so the result depends on
                 // how GetAppVersion builds its Version from a short string.
-                string ver = tmp.Major.ToString() + "." + tmp.Minor.ToString() + "." + tmp.Build.ToString() + "." + tmp.Revision.ToString();
+                string ver = version.Major.ToString() + "." + version.Minor.ToString() + "." + version.Build.ToString() + "." + version.Revision.ToString();
                 _bundleVersions.SafeSet(_activeAppType, ver);
             }
         }
@@ -218,8 +218,8 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
                 {
                     _bundleVersions = new Dictionary<MageAppType, string>();
                 }
-                Version v = GetVersion( _bundleVersions.SafeGet(_activeAppType,"1.0.0.0") );
-                return MgCommonUtils.GetAssetBundleCode( v );
+                Version version = GetVersion( _bundleVersions.SafeGet(_activeAppType,"1.0.0.0") );
+                return MgCommonUtils.GetAssetBundleCode( version );
             }
         }
 
@@ -644,8 +644,7 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
                     // splitBinary reads false until it is set.
                     _splitBinary = MgUnityExtension.DefValueForEnumKey(new Dictionary<MageAppType, bool>(), false, false);
                 }
-                bool val = _splitBinary.SafeGet(_activeAppType, false);
-                return val;
+                return _splitBinary.SafeGet(_activeAppType, false);
             }
             private set {
                 if(_splitBinary == null)
@@ -1200,8 +1199,8 @@ public class AppSettings : BaseScriptableObject<FullSerializerSerializer>
                     Array values = Enum.GetValues(typeof( MageAppUILang ));
                     foreach(var v in values)
                     {
-                        MageAppUILang val = (MageAppUILang)v;
-                        if(!_supportedLang.ContainsKey(val)) _supportedLang.Add(val, false);
+                        MageAppUILang lang = (MageAppUILang)v;
+                        if(!_supportedLang.ContainsKey(lang)) _supportedLang.Add(lang, false);
                     }
                     _supportedLang[MageAppUILang.en] = true;
                 }

@@ -20,8 +20,7 @@ public class AppUiViewInit : MonoBehaviour
 
 	void OnDestroy()
 	{
-		AppState dummy = GlobalSingletonBehaviour<AppState>.instance;
 		// Clears only this flag, so other open views keep theirs.
-		dummy.uiViewMode &= ~mode;
+		GlobalSingletonBehaviour<AppState>.instance.uiViewMode &= ~mode;
 	}
 }

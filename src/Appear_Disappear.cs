@@ -10,7 +10,7 @@ public class Appear_Disappear : MonoBehaviour {
 	public string colorPropName = "_Color";
 
 	private Material mat;
-	private float t;
+	private float startTime;
 
 	// Use this for initialization
 	void Start () {
@@ -19,18 +19,18 @@ public class Appear_Disappear : MonoBehaviour {
 		mat = GetComponent<Renderer>().material;
 		mat.SetColor(colorPropName, appear ? new Color(1, 1, 1, 0) : Color.white);
 		
-		t = Time.timeSinceLevelLoad;
+		startTime = Time.timeSinceLevelLoad;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Progress 0..1; e.g. delay 0.5, time 1, 1 s after Start gives 0.5.
-		var _t = (Time.timeSinceLevelLoad - t - delay) / time;
-		if (_t < 0) return;
+		var progress = (Time.timeSinceLevelLoad - startTime - delay) / time;
+		if (progress < 0) return;
 
-		if (_t < 1f)
+		if (progress < 1f)
 		{
-			mat.SetColor(colorPropName, Color.Lerp(new Color(1, 1, 1, 0), Color.white, appear ? _t : 1f - _t));
+			mat.SetColor(colorPropName, Color.Lerp(new Color(1, 1, 1, 0), Color.white, appear ? progress : 1f - progress));
 
 		}
 		else

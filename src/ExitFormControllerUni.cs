@@ -45,8 +45,7 @@ public class ExitFormControllerUni : BaseParentalGateController
   /// </summary>
   private void Awake()
   {
-    AppState s = AppState.instance;
-    s.uiViewMode |= MageAppUIViewMode.DummyView;
+    AppState.instance.uiViewMode |= MageAppUIViewMode.DummyView;
     TouchKit.enabledGestureRecognizers(false);
     
     string analyticsString = AnalyticsKey.Create(new MtkAnalyticsKey("as", "butExit").SetStore());
@@ -55,8 +54,7 @@ public class ExitFormControllerUni : BaseParentalGateController
 
   private void OnDestroy()
   {
-    AppState s = AppState.instance;
-    s.uiViewMode |= MageAppUIViewMode.DummyView;
+    AppState.instance.uiViewMode |= MageAppUIViewMode.DummyView;
     TouchKit.enabledGestureRecognizers(true);
   }
 }

@@ -125,21 +125,21 @@ public class FVTSwitchAppButton : MonoBehaviour
 
     while (__asyncReaction)
     {
-      float tw = UnityEngine.Random.Range(inactivityTime, inactivityTime + 2.1f);
-      yield return new WaitForSeconds(tw);
+      float waitSeconds = UnityEngine.Random.Range(inactivityTime, inactivityTime + 2.1f);
+      yield return new WaitForSeconds(waitSeconds);
       _startTime = Time.time;
       isReaction = true;
 
       while (isReaction && !_isLeaveTouch)
       {
-        var ds = Vector3.Scale(_initialScale, touchEffect.extraScale);
+        var scale = Vector3.Scale(_initialScale, touchEffect.extraScale);
         // t is the normalized progress of the effect, for example 0.5 halfway through when
         // duration is 1 second and 0.5 seconds have passed.
         float t = (Time.time - _startTime) / touchEffect.duration;
-        isReaction = touchEffect.WobbleReaction(t, ref ds);
+        isReaction = touchEffect.WobbleReaction(t, ref scale);
         if (isReaction)
         {
-          transform.localScale = ds;
+          transform.localScale = scale;
         }
         yield return null;
       }

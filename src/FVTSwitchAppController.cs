@@ -43,7 +43,7 @@ public class FVTSwitchAppController : GlobalSingletonBehaviour<FVTSwitchAppContr
     tmpCamera.cullingMask = 0;
     tmpCamera.backgroundColor = Color.white;
     tmpCamera.clearFlags = CameraClearFlags.SolidColor;
-    StartCoroutine(MgCoroutineHelper.WaitThenCallback(3, () =>
+    StartCoroutine(MgCoroutineHelper.WaitThenCallback(frameWaitAsync, () =>
     {
       if (tmpCamera != null)
       {
@@ -51,8 +51,7 @@ public class FVTSwitchAppController : GlobalSingletonBehaviour<FVTSwitchAppContr
         Destroy(tmpCamera);
         tmpCamera = null;
       }
-      AppState s = AppState.instance;
-      s.ResetState();
+      AppState.instance.ResetState();
       UnityEngine.SceneManagement.SceneManager.LoadScene(0);
     }));
   }
@@ -64,28 +63,28 @@ public class FVTSwitchAppController : GlobalSingletonBehaviour<FVTSwitchAppContr
   /// </summary>
   private void CleanAppObject()
   {
-    Transform[] rots = GameObject.FindObjectsOfType<Transform>();
+    Transform[] transforms = GameObject.FindObjectsOfType<Transform>();
 
-    if (rots == null)
+    if (transforms == null)
     {
       return;
     }
 
     var rootObjs =
-      rots.Where(
+      transforms.Where(
         item => item.parent == null && item.gameObject != gameObject &&
                 item.gameObject.name != "prime[31]" && item.gameObject.name != "MessengerHelper" &&
                 item.gameObject.name != "[DOTween]" &&
                 !item.gameObject.name.StartsWith("_auto_") &&
                 !item.gameObject.name.StartsWith("_autoGlobal_")).Select(item => item.gameObject);
-    var go = rootObjs.ToArray();
-    if (go != null)
+    var roots = rootObjs.ToArray();
+    if (roots != null)
     {
-      for (int index = 0, count = go.Length; index < count; index++)
+      for (int index = 0, count = roots.Length; index < count; index++)
       {
-        go[index].SetActive(false);
-        Destroy(go[index]);
-        go[index] = null;
+        roots[index].SetActive(false);
+        Destroy(roots[index]);
+        roots[index] = null;
       }
     }
   }

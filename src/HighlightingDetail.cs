@@ -27,10 +27,10 @@ public class HighlightingDetail : MonoBehaviour
     void Update()
     {
         _time += Time.deltaTime;
-        // |sin(t*pi/2)| completes a pulse every 2 seconds; after 5 seconds lerp2 doubles the rate
+        // |sin(t*pi/2)| completes a pulse every 2 seconds; after 5 seconds fastPulse doubles the rate
         // to one pulse per second.
-        var lerp = Color.Lerp(_green, _darkGreen, Mathf.Abs(Mathf.Sin(_time * Mathf.PI / 2)));
-        var lerp2 = Color.Lerp(_green, _darkGreen, Mathf.Abs(Mathf.Sin(_time * Mathf.PI * 1)));
-        _mat.color = _time < 5 ? lerp : lerp2;
+        var slowPulse = Color.Lerp(_green, _darkGreen, Mathf.Abs(Mathf.Sin(_time * Mathf.PI / 2)));
+        var fastPulse = Color.Lerp(_green, _darkGreen, Mathf.Abs(Mathf.Sin(_time * Mathf.PI * 1)));
+        _mat.color = _time < 5 ? slowPulse : fastPulse;
     }
 }

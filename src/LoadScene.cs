@@ -26,7 +26,7 @@ public class LoadScene : MonoBehaviour
 		_isLoadingLevel = true;
 		_thisAnim = null;
 
-		AppState dummy = GlobalSingletonBehaviour<AppState>.instance;
+		AppState appState = GlobalSingletonBehaviour<AppState>.instance;
 
 		if (_isFirstRun) {
 			// 0 continues, -1 shows a storage error and quits, -2 reloads scene 0; any other code
@@ -60,7 +60,7 @@ public class LoadScene : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(0.2f);
-		dummy.LoadScene( AppSettings.instance.scene.mainIndex );
+		appState.LoadScene( AppSettings.instance.scene.mainIndex );
 	}
 
 

@@ -10,8 +10,8 @@ public class Looker : MonoBehaviour
 	void Update()
 	{
 		if (lookObject == null) return;
-		Vector3 d = lookObject.position - transform.position;
-		if (d.x == 0f && d.y == 0f) return;
-		transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg);
+		Vector3 offset = lookObject.position - transform.position;
+		if (offset.x == 0f && offset.y == 0f) return;
+		transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg);
 	}
 }

@@ -91,8 +91,7 @@ public class MonstrGames : MonoBehaviour {
       Debug.LogError(NameVar + " is not found");
       return 0;
     }
-    int Value = Convert.ToInt32(ScenarioPlayer.global_vars[NameVar]);
-    return Value;
+    return Convert.ToInt32(ScenarioPlayer.global_vars[NameVar]);
   }
 
   /// <summary>
@@ -215,9 +214,9 @@ public class MonstrGames : MonoBehaviour {
     if ((Root.gameObject.GetComponent<Renderer>() != null) && (Collis(RendSize(Obj), RendSize(Root.gameObject)))) {
       return true;
     }
-    foreach (Transform T in Root) {
-      if (T != null) {
-        bool Stolk = CollChilds(Obj, T);
+    foreach (Transform child in Root) {
+      if (child != null) {
+        bool Stolk = CollChilds(Obj, child);
         if (Stolk) {
           return true;
         }
@@ -252,32 +251,32 @@ public class MonstrGames : MonoBehaviour {
           }
         }
       }
-      GameObject Temp = Instantiate(PrefToGen);
+      GameObject spawned = Instantiate(PrefToGen);
       // Keeps the prefab name, dropping the "(Clone)" suffix Instantiate adds.
-      Temp.name = PrefToGen.name;
-      Vector3 pos = Temp.transform.position;
+      spawned.name = PrefToGen.name;
+      Vector3 pos = spawned.transform.position;
       Vector3 PosRoot = RootFall.transform.position;
       pos = PosRoot;
       pos.x += UnityEngine.Random.Range(-BoundXRootFall, BoundXRootFall);
-      Temp.transform.position = pos;
-      bool Col = false;
+      spawned.transform.position = pos;
+      bool overlaps = false;
       foreach (Transform Child in RootFall.transform) {
-        if (Collis(RendSize(Child.gameObject), RendSize(Temp))) {
-          Col = true;
+        if (Collis(RendSize(Child.gameObject), RendSize(spawned))) {
+          overlaps = true;
         }
       }
       
       // An overlapping spawn is discarded without resetting TimeGen, so the next frame tries
       // again.
-      if (!Col) {
+      if (!overlaps) {
         // Next spawn comes between a quarter of MaxTimeGen and MaxTimeGen later, 0.375 to 1.5 s.
         TimeGen = myTime + UnityEngine.Random.Range(MaxTimeGen / 4f, MaxTimeGen);
         ObjsData ObjD = new ObjsData(UnityEngine.Random.Range(0f, 4f), UnityEngine.Random.Range(5f, 12f),
                                      UnityEngine.Random.Range(0f, Mathf.PI * 2), UnityEngine.Random.Range(2f, 5f));
-        Objs.Add(Temp, ObjD);
-        Temp.transform.parent = RootFall.transform;
+        Objs.Add(spawned, ObjD);
+        spawned.transform.parent = RootFall.transform;
       } else {
-        Destroy(Temp);
+        Destroy(spawned);
       }
     }
   }
@@ -335,13 +334,13 @@ public class MonstrGames : MonoBehaviour {
     }
     if (Input.GetMouseButton(0)) {
       Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
-      Vector3 T = r.origin;
+      Vector3 pointer = r.origin;
       if (RootTap.transform.childCount > 0) {
         // Only the first tapped item follows the pointer; x and y track it, z is kept.
         Transform Child = RootTap.transform.GetChild(0);
         Vector3 pos = Child.position;
-        pos.x = T.x;
-        pos.y = T.y;
+        pos.x = pointer.x;
+        pos.y = pointer.y;
         Child.position = pos;
       }
     }
@@ -354,13 +353,13 @@ public class MonstrGames : MonoBehaviour {
   /// and treated as Animation.
   /// </summary>
   bool AnimationOrAnimator(GameObject Obj) {
-    Animator anim = Obj.GetComponent<Animator>();
-    Animation anim2 = Obj.GetComponent<Animation>();
-    if ((anim == null) && (anim2 == null)) {
+    Animator animator = Obj.GetComponent<Animator>();
+    Animation legacyAnimation = Obj.GetComponent<Animation>();
+    if ((animator == null) && (legacyAnimation == null)) {
       Debug.LogError(Obj.name + " has no Anim Component!!!");
       return true;
     }
-    if (anim2 != null) {
+    if (legacyAnimation != null) {
       return true;
     }
     return false;

@@ -53,8 +53,8 @@ public class RateButton : BaseOpenUrlButton
 
     private void OpenReview()
     {
-        var pp = PlayerPrefs.GetInt("TypeOfRateAppMenu");
-        if (pp == 3)
+        var rateMenuType = PlayerPrefs.GetInt("TypeOfRateAppMenu");
+        if (rateMenuType == 3)
         {
             ReviewRequestProxy.SetOldMode(false);
             ReviewRequestProxy.RequestReview();

@@ -7,7 +7,6 @@ public class SetRTAPosition : MonoBehaviour
 {
     void Awake()
     {
-        var obj = GameObject.Find("InterfaceMainObj");
-        transform.parent = obj.transform;
+        transform.parent = GameObject.Find("InterfaceMainObj").transform;
     }
 }

@@ -11,7 +11,7 @@ public class TouchCamera : MonoBehaviour
     Vector2 oldTouchVector;
     float oldTouchDistance;
     Vector2 startMousePos;
-    bool gogogo;
+    bool isDragging;
     Vector2?[] oldTouchPositions =
     {
         null,
@@ -41,7 +41,7 @@ public class TouchCamera : MonoBehaviour
         baseSize = cam.orthographicSize;
 		// For example, orthographicSize 5 at a 16:9 aspect gives tS of about 8.9.
 		tS = baseSize * cam.aspect;
-        gogogo = false;
+        isDragging = false;
     }
     void Update()
     {
@@ -66,7 +66,7 @@ public class TouchCamera : MonoBehaviour
                 if (cam.orthographicSize > baseSize/10)
                     cam.orthographicSize = baseSize/10;
             }
-            gogogo = false;
+            isDragging = false;
         }
         else
         {
@@ -80,7 +80,7 @@ public class TouchCamera : MonoBehaviour
                 {
                     // The drag start is recorded only for a new gesture, not when falling back
                     // from a pinch.
-                    if (!gogogo && oldTouchPositions[1] == null)
+                    if (!isDragging && oldTouchPositions[1] == null)
                         startMousePos = Input.GetTouch(0).position;
                     oldTouchPositions[0] = Input.GetTouch(0).position;
                     oldTouchPositions[1] = null;
@@ -88,9 +88,9 @@ public class TouchCamera : MonoBehaviour
                 else
                 {
                     Vector2 pos = Input.GetTouch(0).position;
-                    if (!gogogo)
-                    gogogo = Mathf.Abs((pos - startMousePos).magnitude) > Screen.width/60;
-                    if (gogogo && correctPos(pos))
+                    if (!isDragging)
+                    isDragging = Mathf.Abs((pos - startMousePos).magnitude) > Screen.width/60;
+                    if (isDragging && correctPos(pos))
                         if (swipeMode)
                             transform.position += transform.TransformDirection((((Vector2)oldTouchPositions[0] - pos) * cam.orthographicSize / cam.pixelHeight) * 2);
                     oldTouchPositions[0] = pos;
@@ -125,7 +125,7 @@ public class TouchCamera : MonoBehaviour
                         // Uses the old midpoint offset from screen centre at the old size. With
                         // the subtraction below, this keeps the point under the fingers fixed
                         // while zooming.
-                        transform.position += transform.TransformDirection((Vector2)(((Vector2)oldTouchPositions[0] + (Vector2)oldTouchPositions[1] - screen) * cam.orthographicSize / screen.y));
+                        transform.position += transform.TransformDirection(((Vector2)oldTouchPositions[0] + (Vector2)oldTouchPositions[1] - screen) * cam.orthographicSize / screen.y);
                         // Spreading the fingers (new distance larger) lowers the size, which zooms
                         // in.
                         cam.orthographicSize *= oldTouchDistance / newTouchDistance;
@@ -137,7 +137,7 @@ public class TouchCamera : MonoBehaviour
                             cam.orthographicSize = baseSize * 1.2f;
                         // This must follow the size change, so the new midpoint is measured at the
                         // new zoom.
-                        transform.position -= transform.TransformDirection((Vector2)((newTouchPositions[0]+ newTouchPositions[1] - screen) * cam.orthographicSize / screen.y));
+                        transform.position -= transform.TransformDirection((newTouchPositions[0]+ newTouchPositions[1] - screen) * cam.orthographicSize / screen.y);
                         
                     }
                     // The baseline advances even when the touches are rejected, so a later valid

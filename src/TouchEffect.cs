@@ -19,9 +19,9 @@ public class TouchEffect : MonoBehaviour
             {
                 // Input.mousePosition follows the first touch on touch devices. The z value of 5
                 // puts the effect in front of this camera.
-                Vector3 y = gameObject.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
-                y = new Vector3(y.x, y.y, 5);
-                _touchGO.transform.position = y;
+                Vector3 touchPos = gameObject.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+                touchPos = new Vector3(touchPos.x, touchPos.y, 5);
+                _touchGO.transform.position = touchPos;
             }
             else
             {
@@ -45,13 +45,13 @@ public class TouchEffect : MonoBehaviour
         gameObject.GetComponent<Camera>().orthographicSize = Camera.main.orthographicSize;
         gameObject.GetComponent<Camera>().depth = Camera.main.depth + 10;
         Camera.main.cullingMask &= ~(1 << LayerMask.NameToLayer("TransparentFX"));
-        Vector3 y = gameObject.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
-        y = new Vector3(y.x, y.y, 5);
-        effectTouch.transform.position = y;
+        Vector3 touchPos = gameObject.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+        touchPos = new Vector3(touchPos.x, touchPos.y, 5);
+        effectTouch.transform.position = touchPos;
         // The prefab is moved first, so the new copy starts at the touch point.
         _touchGO = Instantiate(effectTouch);
         _touchGO.transform.parent = gameObject.transform;
-        _touchGO.transform.position = y;
+        _touchGO.transform.position = touchPos;
         _touchGO.SetActive(true);
     }
 

@@ -12,7 +12,7 @@ public class UIViewRecognizer : MonoBehaviour
 	private AppState _appState;
 
 	bool _destroyingView = false;
-	GameObject _obj;
+	GameObject _viewObj;
 	OpenUIView _exitView;
 	float _timeClose = 0.0f;
 
@@ -33,11 +33,11 @@ public class UIViewRecognizer : MonoBehaviour
         if ((_appState.uiViewMode & MageAppUIViewMode.ParentalGateView) == MageAppUIViewMode.ParentalGateView)
 			return;
 
-		_obj =  GameObject.Find(viewName);
+		_viewObj =  GameObject.Find(viewName);
 
-		if (_obj != null)
+		if (_viewObj != null)
 		{
-			CloseUIView closeUiView= _obj.GetComponentInChildren<CloseUIView>();
+			CloseUIView closeUiView= _viewObj.GetComponentInChildren<CloseUIView>();
 
 			if (closeUiView == null)
                 return;
@@ -66,10 +66,10 @@ public class UIViewRecognizer : MonoBehaviour
 		if (_destroyingView)
 		{
 			// Ends the block once the view is gone or a second has passed.
-			if (_obj == null || Time.time - _timeClose > 1f)
+			if (_viewObj == null || Time.time - _timeClose > 1f)
 			{
 				_destroyingView = false;
-				_obj = null;
+				_viewObj = null;
 			}
 		}
 		else if (Input.GetKeyUp(KeyCode.Escape))
@@ -107,6 +107,6 @@ public class UIViewRecognizer : MonoBehaviour
 	{
 		_appState = null;
 		_exitView = null;
-		_obj = null;
+		_viewObj = null;
 	}
 }
