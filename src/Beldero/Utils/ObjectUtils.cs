@@ -17,9 +17,9 @@ namespace Beldero.Utils
                 return false;
 
             Vector3 pointer = touchIndex < 0 ? Input.mousePosition : (Vector3)Input.GetTouch(touchIndex).position;
-            Vector3 p = camera.ScreenToWorldPoint(pointer);
-            Bounds b = renderer.bounds;
-            return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y;
+            Vector3 worldPoint = camera.ScreenToWorldPoint(pointer);
+            Bounds bounds = renderer.bounds;
+            return worldPoint.x >= bounds.min.x && worldPoint.x <= bounds.max.x && worldPoint.y >= bounds.min.y && worldPoint.y <= bounds.max.y;
         }
     }
 }

@@ -110,9 +110,9 @@ namespace Helpers.RemoteSettingsWrapper
 
             // Expects exactly "first,second" integers, e.g. "1,1"; fewer than two parts or
             // non-numeric text throws and stops the remaining saves.
-            var array = data.rateAppChances.Split(firstChanceSeparator);
-            PlayerPrefs.SetInt("FirstChanceToView", int.Parse(array[0]));
-            PlayerPrefs.SetInt("ChanceToView", int.Parse(array[1]));
+            var chances = data.rateAppChances.Split(firstChanceSeparator);
+            PlayerPrefs.SetInt("FirstChanceToView", int.Parse(chances[0]));
+            PlayerPrefs.SetInt("ChanceToView", int.Parse(chances[1]));
 
             // Free content - Remote Setting
             PlayerPrefs.SetInt("FreeContent", data.freeContent);

@@ -11,7 +11,7 @@ namespace MiniGames.ConveyerGame
     {
         public FsmOwnerDefault parentForFood;
         public FsmGameObject character;
-        private List<GameObject> sortedCharacterList;
+        private List<GameObject> sortedFoodList;
 
         private const string boxPart = "BOX";
         private const string gameObjPart = "GameObj";
@@ -21,28 +21,28 @@ namespace MiniGames.ConveyerGame
         /// </summary>
         public override void OnEnter()
         {
-            sortedCharacterList = GetSortedListWithCharacters();
+            sortedFoodList = GetSortedFoodList();
 
             SetParentForAllObjects();
             Finish();
         }
 
-        private List<GameObject> GetSortedListWithCharacters()
+        private List<GameObject> GetSortedFoodList()
         {
-            var unsortedCharacterList = new List<GameObject>();
+            var foodList = new List<GameObject>();
 
-            var characterHandler = Fsm.GetOwnerDefaultTarget(parentForFood);
-            foreach (Transform child in characterHandler.transform)
+            var foodParent = Fsm.GetOwnerDefaultTarget(parentForFood);
+            foreach (Transform child in foodParent.transform)
             {
                 if (child.name.Contains(gameObjPart))
-                    unsortedCharacterList.Add(child.gameObject);
+                    foodList.Add(child.gameObject);
             }
 
             // Sorted by local x from right to left, so the i-th food goes into the i-th BOX found
             // in hierarchy order.
-            unsortedCharacterList =
-                unsortedCharacterList.OrderByDescending(obj => obj.transform.localPosition.x).ToList();
-            return unsortedCharacterList;
+            foodList =
+                foodList.OrderByDescending(obj => obj.transform.localPosition.x).ToList();
+            return foodList;
         }
 
         /// <summary>
@@ -51,19 +51,19 @@ namespace MiniGames.ConveyerGame
         /// </summary>
         private void SetParentForAllObjects()
         {
-            List<GameObject> children = new List<GameObject>();
+            List<GameObject> boxSlots = new List<GameObject>();
             foreach (Transform child in character.Value.transform)
             {
                 if (child.name.Contains(boxPart))
-                    children.Add(child.GetChild(0).gameObject);
+                    boxSlots.Add(child.GetChild(0).gameObject);
             }
 
-            for (int i = 0; i <= sortedCharacterList.Count() - 1; i++)
+            for (int i = 0; i <= sortedFoodList.Count() - 1; i++)
             {
-                sortedCharacterList[i].transform.SetParent(children[i].transform);
+                sortedFoodList[i].transform.SetParent(boxSlots[i].transform);
                 // Resets the food to the slot origin after reparenting so it sits exactly in the
                 // box.
-                sortedCharacterList[i].transform.localPosition = Vector3.zero;
+                sortedFoodList[i].transform.localPosition = Vector3.zero;
             }
         }
     }

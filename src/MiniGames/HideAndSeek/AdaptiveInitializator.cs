@@ -94,12 +94,12 @@ namespace MiniGames.HideAndSeek
         /// number; values outside 1 to 10 leave the list empty and Random.Range(0, 0) indexing
         /// throws.
         /// </summary>
-        private Vector3 GetNeededPattern(int initialiNumber)
+        private Vector3 GetNeededPattern(int initialNumber)
         {
-            var returnPosition = Vector3.one;
+            var pattern = Vector3.one;
 
             var list = new List<Vector3>();
-            switch (initialiNumber)
+            switch (initialNumber)
             {
                 case 1:
                     list.Add(new Vector3(1, 1, 1));
@@ -158,8 +158,8 @@ namespace MiniGames.HideAndSeek
                     break;
             }
 
-            returnPosition = list[UnityEngine.Random.Range(0, list.Count)];
-            return returnPosition;
+            pattern = list[UnityEngine.Random.Range(0, list.Count)];
+            return pattern;
         }
         
         private void SaveCharacterParams(GameObject character, Vector3 position)
@@ -186,8 +186,8 @@ namespace MiniGames.HideAndSeek
             character.localPosition = position;
             character.name = character.name.Replace("(Clone)", string.Empty);
 
-            var number = character.GetChild(0).GetComponent<PlayMakerFSM>();
-            if(number) number.enabled = true;
+            var numberFsm = character.GetChild(0).GetComponent<PlayMakerFSM>();
+            if(numberFsm) numberFsm.enabled = true;
 
             // Names containing "4" get an extra shift of 10 on top of the position passed in.
             if (character.name.Contains("4"))

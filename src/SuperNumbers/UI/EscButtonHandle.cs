@@ -62,7 +62,7 @@ namespace SuperNumbers.UI
             if (buttonsController) StartCoroutine(buttonsController.ReturnToMainMenu());
             // Blocks further back presses for 1.5 s so one press starts only one return.
             _isEscClicked = true;
-            yield return new WaitForSeconds(1.5f); ;
+            yield return new WaitForSeconds(1.5f);
             _isEscClicked = false;
         }
     }

@@ -21,9 +21,8 @@ namespace SuperNumbers.UI
         public override void OnClick()
         {
             base.OnClick();
-            var settingsPref = ContainerSingletone.instance.settingsMenu;
             // No guard against an existing menu, so repeated taps create several instances.
-            Instantiate(settingsPref);
+            Instantiate(ContainerSingletone.instance.settingsMenu);
         }
     }
 }

@@ -62,16 +62,16 @@ namespace Assets.Scripts.Lornetra
                     if (int.Parse(parsedIndex) > _crossCharacters.Count)
                         parsedIndex = _crossCharacters.Count.ToString();
 
-                    var parsedVar = _crossCharacters.FindIndex(x => x == parsedIndex) + 1;
+                    var insertIndex = _crossCharacters.FindIndex(x => x == parsedIndex) + 1;
                     // A number not in the list (zero, or past it after an earlier insert) also puts
                     // the icon at the end.
-                    if (parsedVar == 0)
-                        parsedVar = _crossCharacters.Count;
+                    if (insertIndex == 0)
+                        insertIndex = _crossCharacters.Count;
 
-                    if (parsedVar > _crossCharacters.Count || parsedVar == -1)
+                    if (insertIndex > _crossCharacters.Count || insertIndex == -1)
                         continue;
 
-                    _crossCharacters.Insert(parsedVar, crossItems[i]);
+                    _crossCharacters.Insert(insertIndex, crossItems[i]);
                 }
 
                 // Stops after at most three passes, one for each icon, whatever the count.

@@ -193,8 +193,8 @@ namespace Assets.Scripts.Lornetra
                     CarouselLogic.instance.SetTransformParams(child, nextTrans, false);
                     // The new spawn point may still hold its old child at index 0, so the moved
                     // character is child 1 when there are two.
-                    Transform child1 = spawnPoints[i + 1].transform.childCount <= 1 ? spawnPoints[i + 1].transform.GetChild(0) : spawnPoints[i + 1].transform.GetChild(1);
-                    child1.rotation = spawnPoints[i + 1].transform.GetChild(0).rotation;
+                    Transform movedChild = spawnPoints[i + 1].transform.childCount <= 1 ? spawnPoints[i + 1].transform.GetChild(0) : spawnPoints[i + 1].transform.GetChild(1);
+                    movedChild.rotation = spawnPoints[i + 1].transform.GetChild(0).rotation;
                 }
             }
             else
@@ -210,35 +210,35 @@ namespace Assets.Scripts.Lornetra
 
                     CarouselLogic.instance.SetTransformParams(child, prevTrans, false);
 
-                    Transform child1 = spawnPoints[i - 1].transform.childCount <= 1 ? spawnPoints[i - 1].transform.GetChild(0) : spawnPoints[i - 1].transform.GetChild(1);
-                    child1.rotation = spawnPoints[i - 1].transform.GetChild(0).rotation;
+                    Transform movedChild = spawnPoints[i - 1].transform.childCount <= 1 ? spawnPoints[i - 1].transform.GetChild(0) : spawnPoints[i - 1].transform.GetChild(1);
+                    movedChild.rotation = spawnPoints[i - 1].transform.GetChild(0).rotation;
                 }
             }
         }
 
         /// <summary>
-        /// Slot index of f in steps of size. Large negative values are first stepped by ten slots
-        /// at a time to keep the loop short.
+        /// Slot index of position in steps of size. Large negative values are first stepped by ten
+        /// slots at a time to keep the loop short.
         /// </summary>
-        int GetNum(float f, float size)
+        int GetNum(float position, float size)
         {
-            int n = 0;
+            int slot = 0;
 
-            while (f < -10 * size)
+            while (position < -10 * size)
             {
-                f += size * 10;
-                n -= 10;
+                position += size * 10;
+                slot -= 10;
             }
 
-            while (f < size)
+            while (position < size)
             {
-                f += size;
-                n--;
+                position += size;
+                slot--;
             }
 
             // Both values are cut to int before dividing, so a fractional size changes the result.
-            n += (int)f / (int)size;
-            return n;
+            slot += (int)position / (int)size;
+            return slot;
         }
 
         /// <summary>
@@ -247,12 +247,12 @@ namespace Assets.Scripts.Lornetra
         /// </summary>
         void RecountTime()
         {
-            float p = _pos;
-            while (p < 0)
+            float wrappedPos = _pos;
+            while (wrappedPos < 0)
             {
-                p += Length.Value;
+                wrappedPos += Length.Value;
             }
-            _time = p / Length.Value;
+            _time = wrappedPos / Length.Value;
             while (_time > 1)
             {
                 _time--;

@@ -32,8 +32,8 @@ namespace Assets.Scripts.Lornetra
             if (String.IsNullOrEmpty(lastCharacter.Value))
             {
                 // A neededNum of 0 is treated as 1.
-                int tempIndex = neededNum.Value != 0 ? neededNum.Value : 1;
-                _neededIndex = charCollection.FindIndex(x => x == tempIndex.ToString()) - 2;
+                int number = neededNum.Value != 0 ? neededNum.Value : 1;
+                _neededIndex = charCollection.FindIndex(x => x == number.ToString()) - 2;
             }
             else
             {
@@ -41,7 +41,7 @@ namespace Assets.Scripts.Lornetra
                 lastCharacter.Value = String.Empty;
             }
 
-            foreach (GameObject go in spawnPoints)
+            foreach (GameObject spawnPoint in spawnPoints)
             {
                 // Wraps negative indexes to the end. Example: -2 with twelve entries becomes 10.
                 if (_neededIndex <= -1)
@@ -53,7 +53,7 @@ namespace Assets.Scripts.Lornetra
                     _neededIndex = _neededIndex - charCollection.Count;
 
                 GameObject character = CarouselLogic.instance.InstanitateCharacter(charCollection[_neededIndex]);
-                CarouselLogic.instance.SetTransformParams(character, go.transform, true);
+                CarouselLogic.instance.SetTransformParams(character, spawnPoint.transform, true);
 
                 _neededIndex++;
             }
